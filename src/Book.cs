@@ -207,3 +207,16 @@ public class Book
     public Dictionary<int, int> WeeklySalesBS = new Dictionary<int, int>();
     public Dictionary<int, int> MonthlySalesBS = new Dictionary<int, int>();
 }
+
+public enum AdsType { inc, dec, incdec, decinc, rand, nochan }
+
+// These values index Classes.colorString* and Classes.Genre*, so the order must stay the same.
+public enum ColorType { mono, twoColor, fullColor }
+
+public enum BookGenre
+{
+    Novel, PoetryEssay, CulturalScience, EconomyAdministration, SocialScience, NaturalScience,
+    Technology, HistoryCulture, SelfEducation, Children, MiddleStudy, ArtPublicCulture, Travel,
+    HomeLiving, HobbySports, Magazine, Dictionary, Cartoon, ForeignLanguage, Textbook, Government,
+    University, Cook, Health, ComputerIT
+}

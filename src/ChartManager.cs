@@ -190,7 +190,7 @@ public class ChartManager : MonoBehaviour {
 					// so the last page can show fewer than five books.
 					if(pub.bookList.Count > bookIndex) {
 						Book book = pub.bookList[bookIndex];
-						if(book.MonthlySalesBS.Count > i && book.MonthlySalesBS.ContainsKey(i))
+						if(book.MonthlySalesBS.Count > i - 1 && book.MonthlySalesBS.ContainsKey(i))
 							msForChart[((i - 1 - (periodPage * 10)) * 5) + j] = book.MonthlySalesBS[i];
 						else
 							msForChart[((i - 1 - (periodPage * 10)) * 5) + j] = 0;
@@ -248,7 +248,7 @@ public class ChartManager : MonoBehaviour {
 					int bookIndex = j + ((pageNum - 1) * 5);
 					if(pub.bookList.Count > bookIndex) {
 						Book book = pub.bookList[bookIndex];
-						if(book.WeeklySalesBS.Count > i && book.WeeklySalesBS.ContainsKey(i))
+						if(book.WeeklySalesBS.Count > i - 1 && book.WeeklySalesBS.ContainsKey(i))
 							msForChart[((i - 1 - (periodPage * 10)) * 5) + j] = book.WeeklySalesBS[i];
 						else
 							msForChart[((i - 1 - (periodPage * 10)) * 5) + j] = 0;

@@ -1283,3 +1283,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 	}
 	#endregion
 }
+
+public enum Language { Korean, English, Chinese }
+
+public enum GameState { MainMenu, Starting, Playing, Paused, GameOver, GameClear }

@@ -197,7 +197,7 @@ public class SoundManager : MonoBehaviour {
 		}
 	}
 
-	public void Play(AudioClip a, bool loop)
+	public void Play(AudioClip a, bool loop = false)
 	{
 		if(curEffectOn)
 		{

@@ -12,3 +12,5 @@ public class Staff {
 	public bool boosted;
 	
 }
+
+public enum StaffType { edit, design, admin, sales, plan }

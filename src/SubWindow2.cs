@@ -1462,7 +1462,7 @@ public class SubWindow2 : MonoBehaviour {
                             // and fame 100 give 3,000,000 + 2,000,000 + 5,000,000 + 1,000,000 =
                             // 11,000,000. Cash is included, so debt-reduced or negative cash
                             // lowers the limit.
-                            assets = (long)(pub.bookStock * pub.averageBookPrice * 0.3f + (pub.officeLevel - 1) * 1000000 + pub.cash + pub.Fame * 10000);
+                            assets = (long)((long)pub.bookStock * pub.averageBookPrice * 0.3f + (pub.officeLevel - 1) * 1000000 + pub.cash + pub.Fame * 10000);
                         }
                         switch (fundType)
                         {
@@ -1470,7 +1470,7 @@ public class SubWindow2 : MonoBehaviour {
                                 // The disposal price is total stock × average book price × 0.3,
                                 // truncated to long. For example, 2,000 books averaging 12,000
                                 // give 7,200,000.
-                                long price = (long)(pub.bookStock * pub.averageBookPrice * 0.3f);
+                                long price = (long)((long)pub.bookStock * pub.averageBookPrice * 0.3f);
                                 if (GameManager.Instance().lang == Language.Korean)
                                 {
                                     GUI.Box(new Rect(popWinRect2.width * 0.1f, popWinRect2.height * 0.15f, popWinRect2.width * 0.8f, 200f), "현재 보유하고 있는 모든 책의 재고량 합계 : " + pub.bookStock + "권\n\n매각시 금액 (모든 책의 평균정가의 30%) : " + GameManager.Instance().ReturnSimpleStr(price) + "원");

@@ -527,7 +527,7 @@ public class TimeManager : MonoBehaviour {
 
 		// Weeks are counted on the absolute day count, so they are independent of the 30-day
 		// months.
-		if(gameDayRecord%7==0)
+		if((gameDayRecord-1)%7==0)
 		{
 			CheckWeekly();
 		}
@@ -564,8 +564,8 @@ public class TimeManager : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// curFameLevel is 1-based: level n requires bookReqFameInterval[n-1]. Once the last level is
-	/// reached, reachMax stops any further popups.
+	/// curFameLevel is 1-based: level n requires bookReqFameInterval[n-1]. Once the last level's
+	/// threshold has had its popup, reachMax stops any further popups.
 	/// </summary>
 	public void CheckFame()
 	{
@@ -579,11 +579,10 @@ public class TimeManager : MonoBehaviour {
 				{
 					GameManager.Instance().curFameLevel++;
 				}
-
-			}
-			if(GameManager.Instance().curFameLevel==GameManager.Instance().bookReqFameInterval.Length)
-			{
-				reachMax=true;
+				else
+				{
+					reachMax=true;
+				}
 			}
 		}
 	}
@@ -797,7 +796,7 @@ public class TimeManager : MonoBehaviour {
 								}
 								else 
 								{
-									MsgWindow.SystemMsg(l.Name+"的贷款"+GameManager.Instance().ReturnSimpleStr(l.monthPay-l.lentAmount*0.05f)+"元已偿还。距离最后偿还期限还有"+l.remainingMonth+"个月。"
+									MsgWindow.SystemMsg(l.ChiName+"的贷款"+GameManager.Instance().ReturnSimpleStr(l.monthPay-l.lentAmount*0.05f)+"元已偿还。距离最后偿还期限还有"+l.remainingMonth+"个月。"
 								    ,msgType.accounting);
 								}
 							}
@@ -813,7 +812,7 @@ public class TimeManager : MonoBehaviour {
 								}
 								else
 								{
-									MsgWindow.SystemMsg(l.Name+"的贷款"+GameManager.Instance().ReturnSimpleStr(l.monthPay)+"元已偿还。距离最后偿还期限还有"+l.remainingMonth+"个月。",msgType.accounting);
+									MsgWindow.SystemMsg(l.ChiName+"的贷款"+GameManager.Instance().ReturnSimpleStr(l.monthPay)+"元已偿还。距离最后偿还期限还有"+l.remainingMonth+"个月。",msgType.accounting);
 								}
 							}
 						}
@@ -829,9 +828,10 @@ public class TimeManager : MonoBehaviour {
 							}
 							else
 							{
-								MsgWindow.SystemMsg(l.Name+"的贷款已全部偿还。",msgType.accounting);
+								MsgWindow.SystemMsg(l.ChiName+"的贷款已全部偿还。",msgType.accounting);
 							}
 							l.refunded=true;
+							SubWindow2.Instance().fundBool[l.number-1]=false;
 						}
 					}
 				}
@@ -1246,3 +1246,5 @@ public class TimeManager : MonoBehaviour {
 		}
 	}
 }
+
+public enum Date { monday, tuesday, wednesday, thursday, friday, saturday, sunday }

@@ -1,0 +1,19 @@
+using System.IO;
+using Xunit;
+
+// The game keeps static singletons: one test at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Starts a player on a prefs file of its own, as `dotnet run --project player` does.</summary>
+public static class Start
+{
+	public static Player Game(Language lang = Language.English, bool freeVersion = false, string prefs = null)
+	{
+		return new Player("game", lang, prefs ?? Path.GetTempFileName(), 1, freeVersion);
+	}
+
+	public static Player Samples()
+	{
+		return new Player("samples", Language.English, Path.GetTempFileName(), 1);
+	}
+}
