@@ -39,7 +39,7 @@ public class SubWindow : MonoBehaviour {
     public GUISkin subwinSkin;
 
     // Popup kinds: 0 message, 1 back to main menu, 2 tutorial question, 3 quit, 4 ending.
-    [DoNotSerialize]
+    [SerializeField]
     private List<KeyValuePair<int, string>> pops = new List<KeyValuePair<int, string>>();
     private int tutPage = -1;
 
