@@ -1,5 +1,5 @@
 // Stand-in for the Unity Serializer plug-in: LevelSerializer saves and loads the level's state (SPEC section 3),
-// kept in PlayerPrefs. Objects are keyed by their path of names; UnityEngine.Object values are stored as
+// kept in PlayerPrefs. Objects are keyed by their path of names (a renamed one by its UniqueIdentifier); UnityEngine.Object values are stored as
 // references to scene objects; every other value goes through one Newtonsoft.Json document.
 using System;
 using System.Collections;
@@ -154,7 +154,7 @@ public static class LevelSerializer
 		if (id != null)
 		{
 			var only = idx.Keys.FirstOrDefault(g => { var u = g.GetComponent<UniqueIdentifier>(); return u != null && u.Id == id; });
-			root = only == null ? "\n" : idx[only];
+			root = only == null ? "\n" : idx[only]; // "\n": no such object, nothing is stored
 		}
 		foreach (var kv in idx)
 		{
@@ -234,7 +234,12 @@ public static class LevelSerializer
 		foreach (var o in lv.o)
 		{
 			GameObject g, parent;
-			if (!live.TryGetValue(o.p, out g))
+			if (!live.TryGetValue(o.p, out g) && (g = ById(o, live)) != null)
+			{
+				live[o.p] = g; // renamed since the level was built: found by its UniqueIdentifier
+				g.name = Regex.Replace(o.p.Substring(o.p.LastIndexOf('/') + 1), "#\\d+$", "");
+			}
+			else if (g == null)
 			{
 				int s = o.p.LastIndexOf('/');
 				live[o.p] = g = new GameObject(Regex.Replace(o.p.Substring(s + 1), "#\\d+$", ""));
@@ -263,6 +268,14 @@ public static class LevelSerializer
 					try { f.SetValue(kv.Key, Value(v, f.FieldType, live, f.GetValue(kv.Key))); } catch (Exception) { }
 			}
 		foreach (var kv in todo) if (kv.Key != null) Send(kv.Key, "OnDeserialized");
+	}
+
+	static GameObject ById(Obj o, Dictionary<string, GameObject> live)
+	{
+		object id = null;
+		var u = o.c.FirstOrDefault(c => c.t == Name(typeof(UniqueIdentifier)));
+		if (u == null || !u.f.TryGetValue("_id", out id)) return null;
+		return live.Values.FirstOrDefault(g => { var x = g.GetComponent<UniqueIdentifier>(); return x != null && x.Id == (string)id; });
 	}
 
 	// Calls the method where a component declares it, like SendMessage.
