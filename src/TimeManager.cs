@@ -655,11 +655,14 @@ public class TimeManager : MonoBehaviour {
 				PayRoyalty(b);
 			}
 
-			// The settled volume moves forward on both notice days and payment days, so each copy
-			// is charged a royalty only once.
-			b.salesVolRoyRec+=b.salesVolForRoyalty;
-			b.salesVolForRoyalty=0;
-			pub.royaltyTotal+=royalty;
+			// The settled volume moves forward on payment days only, so the payment covers the
+			// noticed amount plus the month since, and each copy is charged a royalty only once.
+			if(gameDayRecord%90==0)
+			{
+				b.salesVolRoyRec+=b.salesVolForRoyalty;
+				b.salesVolForRoyalty=0;
+				pub.royaltyTotal+=royalty;
+			}
 
 			if((gameDayRecord+30)%90==0)
 			{
