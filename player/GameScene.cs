@@ -48,6 +48,7 @@ public static class GameScene
 		gm.lang = Lang;
 		gm.freeVersion = FreeVersion;
 		gm.initialCash = 5000000;
+		gm.somev = new Vector3(5f, 0f, 0f); // the fax's small sideways shake
 		gm.ezguiStory = gm.ezguiTutorial = gm.ezguiStatus = true;
 		gm.bookReqFameInterval = new int[] { 50, 200 };
 		gm.achieveBool = new bool[15];
