@@ -172,6 +172,7 @@ public static class GameScene
 		panelBtn.gameObject.AddComponent<ButtonClickSound>();
 
 		FillDefaults();
+		foreach (AudioClip music in new List<AudioClip>(sm.gameBGM) { sm.titleBGM, sm.pausedBGM }) music.length = 120;
 
 		story.storyPanelManager.SetActive(false);
 		story.NewGameWin.SetActive(false);

@@ -40,7 +40,7 @@ public class Player
 		if (initialStatics == null)
 		{
 			initialStatics = new Dictionary<FieldInfo, object>();
-			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Append(typeof(LevelSerializer)))
+			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Append(typeof(LevelSerializer)).Append(typeof(BaiduMobAdsManager)))
 				if (!t.IsGenericTypeDefinition)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 						if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = Copy(f.GetValue(null));
