@@ -85,6 +85,7 @@ namespace UnityEngine
 
 		internal static int Grid(int selectedIndex, string[] texts)
 		{
+			texts = texts.Select(x => x ?? "").ToArray(); // a null cell shows empty, as in Unity
 			if (select != null && !selected && enabled)
 			{
 				int i = Array.IndexOf(texts, cell);
