@@ -1159,6 +1159,7 @@ public class TimeManager : MonoBehaviour {
 			MsgWindow.SystemMsg(gmstr[3],msgType.events);
 		}
 		pub.cash-=officeCost;
+		pub.officeCostTotal+=officeCost;
 		if(GameManager.Instance().lang==Language.Korean)
 		{
 			MsgWindow.SystemMsg("사무실 임대 및 운영비로 "+GameManager.Instance().ReturnSimpleStr(officeCost)+"원을 지불했습니다.",msgType.etc);
