@@ -6,6 +6,7 @@ public class ChartManager : MonoBehaviour {
 	public OTBarChartElement barChart;
 	public OTLineChartElement lineChart;
 	private OTDataChartElement chart;
+	[SerializeField]
 	private Publisher pub;
 	
 	private int dataset = 2;

@@ -58,6 +58,9 @@ public class SaveTests
 		Assert.Equal(GameState.Playing, GameManager.State);
 		Assert.Equal(saved, State());
 		Assert.Equal(1, Count(p.Run("screen"), "Loading completed."));
+		Run(p, "tap InfoButton", "click Sales Information", "click Monthly sales of all books");
+		Assert.Equal("Garden of Wind", ChartManager.Instance().lineChart.chartSubItems[0]);
+		Run(p, "tap InfoButton", "tap InfoButton");
 		Days(6);
 		Assert.Contains("First Steps in Coding:3000", State());
 	}
