@@ -174,6 +174,7 @@ public static class GameScene
 		FillDefaults();
 		foreach (AudioClip music in new List<AudioClip>(sm.gameBGM) { sm.titleBGM, sm.pausedBGM }) music.length = 120;
 
+		gm.TurnOffGUI(); // the title covers the game's controls until play starts
 		story.storyPanelManager.SetActive(false);
 		story.NewGameWin.SetActive(false);
 		gm.GotoMainBtn.SetActive(false);

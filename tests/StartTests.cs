@@ -8,6 +8,7 @@ public class StartTests
 	{
 		Player p = Start.Game();
 		Assert.Equal(GameState.MainMenu, GameManager.State);
+		Assert.Contains("not active", p.Run("tap InfoButton"));
 		p.Run("tap StartButton");
 		for (int i = 0; i < 4; i++) p.Run("tap NextButton");
 		Assert.Equal(GameState.Playing, GameManager.State);
