@@ -68,14 +68,18 @@ public class Player
 				string text = TextAndCount(rest, out int n);
 				GUI.PendingClick(text, n);
 				Frames(1);
-				return GUI.LastClickMatched ? "clicked " + text : "no button: " + text;
+				bool matched = GUI.LastClickMatched;
+				Frames(1); // the next pass shows what the click did
+				return matched ? "clicked " + text : "no button: " + text;
 			}
 			case "select":
 			{
 				string text = TextAndCount(rest, out int n);
 				GUI.PendingSelect(text);
 				Frames(1);
-				return GUI.LastSelectMatched ? "selected " + text : "no cell: " + text;
+				bool matched = GUI.LastSelectMatched;
+				Frames(1);
+				return matched ? "selected " + text : "no cell: " + text;
 			}
 			case "key":
 				Input.Press(rest);
