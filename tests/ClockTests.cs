@@ -11,15 +11,6 @@ public class ClockTests
 	static GameManager Gm => GameManager.Instance();
 	static string Msgs => string.Join("\n", MsgWindow.Instance().msgList);
 
-	static Player Play(bool free = false, string prefs = null)
-	{
-		Player p = Start.Game(freeVersion: free, prefs: prefs);
-		p.Run("tap StartButton");
-		p.Run("tap SkipButton");
-		p.Run("tap TutNo");
-		return p;
-	}
-
 	// Many days at once skip the autosave (0.1 s each; it has its own test).
 	static void Days(int n)
 	{
@@ -55,7 +46,7 @@ public class ClockTests
 	[Fact]
 	public void NightHoursRunFourTimesFasterThanWorkHoursAndDaysMakeWeeksAndMonths()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Tm.PassDay();
 		int day = Tm.gameDay, work = Tm.workHour;
 		p.Run("seconds 1");
@@ -85,7 +76,7 @@ public class ClockTests
 	[Fact]
 	public void SpeedButtonSetsTheWorkHoursPaceUnlessAPopupShows()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		p.Run("tap SpeedToggle");
 		Assert.Equal(6f, Tm.workTimeSpeed);
 		p.Run("tap SpeedToggle");
@@ -106,7 +97,7 @@ public class ClockTests
 	[Fact]
 	public void MonthEndPaysStorageStaffAndOfficeLessTheCostCut()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Book b = Publish(p);
 		Pub.totalStaffNum = 1;
 		int perDay = Pub.staffCost / 30;
@@ -126,7 +117,7 @@ public class ClockTests
 	[Fact]
 	public void RoyaltiesAreNoticedOnDay60AndPaidWithTheMonthSinceOnDay90()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Book b = Publish(p);
 		b.salesVol = b.salesVolForRoyalty = 4000;
 		Days(60 - Tm.gameDayRecord);
@@ -149,7 +140,7 @@ public class ClockTests
 	[Fact]
 	public void LoanIsRepaidEvery30DaysAndDroppedWhenDone()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Days(4);
 		Admin(p, "Fund", "Underworld");
 		p.Run("click Next Step");
@@ -183,7 +174,7 @@ public class ClockTests
 	[Fact]
 	public void StrategyCardEffectEndsThenItsCooldown()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Pub.planStaffNum = 4;
 		Admin(p, "Business strategic card", "Reducing cost");
 		p.Run("click Execute");
@@ -210,7 +201,7 @@ public class ClockTests
 	[Fact]
 	public void EachFameLevelIncludingTheLastPopsUpOnce()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		const string Fame = "Fame increased, so there are new books you can contract.";
 		Pub.Fame = 60;
 		Days(1);
@@ -233,7 +224,7 @@ public class ClockTests
 	[Fact]
 	public void AutosaveEveryThreeDays()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Days(1);
 		Assert.False(LevelSerializer.CanResume);
 		MsgWindow.SystemMsg("old", msgType.etc);
@@ -246,7 +237,7 @@ public class ClockTests
 	[Fact]
 	public void BookstoresOrderAt9SellFromTheirStockAndReorderByFax()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Book b = Publish(p);
 		b.startOrder = 100;
 		Vector3 fax = Gm.faxObj.transform.position;
@@ -289,7 +280,7 @@ public class ClockTests
 	public void ClearNeedsNoLoanAndKeepsTheRecords()
 	{
 		string prefs = Path.GetTempFileName();
-		Player p = Play(prefs: prefs);
+		Player p = Start.NewGame(prefs: prefs);
 		Tm.gameDayRecord = 250;
 		Pub.cash = Gm.clearCash;
 		Pub.loanList.Add(new Loan());
@@ -313,7 +304,7 @@ public class ClockTests
 	[Fact]
 	public void TimeRunningOutEndsTheGame()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Tm.gameDayRecord = Gm.clearReqDay - 1;
 		Days(1);
 		Assert.False(SubWindow.Instance().openPopUp);
@@ -328,7 +319,7 @@ public class ClockTests
 	[Fact]
 	public void AchievementsRewardOnce()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Pub.bookSaleUntilNow = 3000000;
 		long cash = Pub.cash;
 		Days(1);
@@ -348,7 +339,7 @@ public class ClockTests
 	[Fact]
 	public void StatusBarShowsMoneyDateAndTheHourByItsColour()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Pub.cash = 123456789;
 		Pub.mania = 5;
 		string s = Shown(p);
@@ -367,7 +358,7 @@ public class ClockTests
 	[Fact]
 	public void MoneyIconRisesFadesAndGoes()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Gm.nowDevelop = true;
 		p.Run("key x");
 		p.Run("frames 10");
@@ -382,7 +373,7 @@ public class ClockTests
 	[Fact]
 	public void PlayerSleepsAtNightAndBlinksAtWork()
 	{
-		Player p = Play();
+		Player p = Start.NewGame();
 		Assert.Same(Gm.nightGirlImg, Gm.girlImg.texture);
 		Tm.PassDay();
 		p.Run("seconds 2");
@@ -399,7 +390,7 @@ public class ClockTests
 	[Fact]
 	public void FreeVersionEndsInItsLastMonthAndRefusesThePaidFeatures()
 	{
-		Player p = Play(free: true);
+		Player p = Start.NewGame(freeVersion: true);
 		Assert.Equal("SpeedToggle: not active", p.Run("tap SpeedToggle"));
 		Assert.True(Gm.demoMark.activeSelf);
 

@@ -6,15 +6,6 @@ using Xunit;
 /// <summary>The info window (InfoButton, SubWindow2) and the sales charts (ChartManager) (issue 13).</summary>
 public class InfoTests
 {
-	static Player NewGame()
-	{
-		Player p = Start.Game();
-		p.Run("tap StartButton");
-		p.Run("tap SkipButton");
-		p.Run("tap TutNo");
-		return p;
-	}
-
 	static Publisher Pub { get { return PublisherManager.Instance().myPub; } }
 
 	// The market's first n books come off the press at the end of today (TimeManager's release),
@@ -67,7 +58,7 @@ public class InfoTests
 	[Fact]
 	public void InfoButtonShowsTheGameTimeAndTheRecordsAndTogglesTheWindow()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		GameManager gm = GameManager.Instance();
 		gm.fastestDayToEnd = 412; gm.highTotalSales = 98765; gm.highFame = 321; gm.highMania = 54;
 		PlayTo(p, 9);
@@ -92,7 +83,7 @@ public class InfoTests
 	[Fact]
 	public void BookListShowsFiveBooksAPageAndEachBooksDetail()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Release(7);
 		PlayTo(p, 3);
 		List<Book> books = Pub.bookList;
@@ -127,7 +118,7 @@ public class InfoTests
 	[Fact]
 	public void PublisherPageShowsThePublishersFigures()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Release(2);
 		PlayTo(p, 33);
 		p.Run("tap InfoButton");
@@ -147,7 +138,7 @@ public class InfoTests
 	[Fact]
 	public void GoalsPageShowsEachGoalWithItsRewardAndTheBadgesWon()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		bool[] won = GameManager.Instance().achieveBool;
 		won[0] = won[3] = won[14] = true;
 		p.Run("tap InfoButton");
@@ -167,7 +158,7 @@ public class InfoTests
 	[Fact]
 	public void MonthlyChartOfAllBooksShowsEachBooksStoreSalesOfEachMonth()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Release(3, 100000);
 		PlayTo(p, 31);
 		OpenSales(p);
@@ -190,7 +181,7 @@ public class InfoTests
 	[Fact]
 	public void WeeklyChartOfAllBooksShowsEachBooksStoreSalesOfEachWeek()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Release(3, 100000);
 		PlayTo(p, 15);
 		OpenSales(p);
@@ -211,7 +202,7 @@ public class InfoTests
 	[Fact]
 	public void OneBooksChartShowsItsStoreSalesAndOrdersByDayWeekAndMonth()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		PlayTo(p, 6);
 		Release(2);
 		PlayTo(p, 31);
@@ -250,7 +241,7 @@ public class InfoTests
 	[Fact]
 	public void PreviousAndNextTimePageTheChartsTenPeriodsAtATimeUpToToday()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Release(1, 100000);
 		PlayTo(p, 78);
 		Book b = Pub.bookList[0];
@@ -283,7 +274,7 @@ public class InfoTests
 	[Fact]
 	public void PreviousAndNextBookPageTheChartFiveBooksAndTheChoiceEightBooksAtATime()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Release(8);
 		PlayTo(p, 9);
 		List<Book> books = Pub.bookList;
@@ -320,7 +311,7 @@ public class InfoTests
 	[Fact]
 	public void ReturnGoesBackToTheBookChoiceAndCloseOrInfoButtonPutsTheChartAway()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Release(1);
 		PlayTo(p, 3);
 		OpenSales(p);

@@ -6,15 +6,6 @@ public class OrderTests
 {
 	static Publisher Pub { get { return PublisherManager.Instance().myPub; } }
 
-	static Player NewGame()
-	{
-		Player p = Start.Game();
-		p.Run("tap StartButton");
-		p.Run("tap SkipButton");
-		p.Run("tap TutNo");
-		return p;
-	}
-
 	// A published book (price 12000 for the first, supply ratio 70) with its stock and an open order.
 	static Book Publish(int stock, int order)
 	{
@@ -45,7 +36,7 @@ public class OrderTests
 	[Fact]
 	public void AHireRaisesTheMonthlyCostAndIsPaidAtTheMonthEnd()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Assert.Contains("MonthCostText: SpriteText 30man", p.Run("screen"));
 		Hire(p, "Design work");
 		Assert.Equal(1, Pub.totalStaffNum);
@@ -61,7 +52,7 @@ public class OrderTests
 	[Fact]
 	public void ALoanAddsItsMonthlyPayToTheMonthlyCostUntilRepaid()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		p.Run("tap AdminButton");
 		p.Run("select Fund management");
 		p.Run("click Next Step");
@@ -87,7 +78,7 @@ public class OrderTests
 	[Fact]
 	public void DeliveringFromTheFaxWindowEarnsTheIncomeAndMovesTheStock()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Book b = Publish(1000, 42);
 		long cash = Pub.cash;
 		p.Run("tap Fax");
@@ -110,7 +101,7 @@ public class OrderTests
 	[Fact]
 	public void AShortStockIsDeliveredInPartThenAnEmptyStockGivesAPopup()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Book b = Publish(30, 50);
 		long cash = Pub.cash;
 		p.Run("tap Fax");
@@ -135,7 +126,7 @@ public class OrderTests
 	[Fact]
 	public void AutoDealDeliversAtTheDayEndAndCostsPerCopyWithoutAdminStaff()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Book b = Publish(1000, 40);
 		p.Run("tap Fax");
 		Assert.Equal("clicked Auto-deal On/Off", p.Run("click Auto-deal On/Off"));
@@ -153,7 +144,7 @@ public class OrderTests
 	[Fact]
 	public void OneAdminStaffAutoDealsFiveTitlesFreeAndTheSixthPays()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Hire(p, "Management work");
 		long cash = Pub.cash, income = 0;
 		for (int i = 0; i < 6; i++)
@@ -170,7 +161,7 @@ public class OrderTests
 	[Fact]
 	public void AnOrderLeftEightDaysIsCancelledWithTenPercentOfItsValuePaid()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		TimeManager.Instance().PassDay(); // so the 8th day is not an autosave day, which clears the messages
 		Book b = Publish(0, 100);
 		b.autoDealOrder = true; // no stock: nothing can go out

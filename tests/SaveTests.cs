@@ -5,13 +5,6 @@ using Xunit;
 
 public class SaveTests
 {
-	static Player NewGame(string prefs = null)
-	{
-		Player p = Start.Game(prefs: prefs);
-		Run(p, "tap StartButton", "tap SkipButton", "tap TutNo");
-		return p;
-	}
-
 	static void Run(Player p, params string[] cmds)
 	{
 		foreach (string c in cmds)
@@ -68,7 +61,7 @@ public class SaveTests
 	[Fact]
 	public void SaveButtonStoresTheLinesAndACheckpointAndSaysSo()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Run(p, "tap MakeBook1");
 		Run(p, "tap SaveButton");
 		Assert.False(LevelSerializer.CanResume);
@@ -101,7 +94,7 @@ public class SaveTests
 	public void ASaveLoadsAfterThePlayerStartsAgainWithTheSamePrefs()
 	{
 		string prefs = Path.GetTempFileName();
-		string saved = SavedGame(NewGame(prefs));
+		string saved = SavedGame(Start.NewGame(prefs: prefs));
 		Player p = Start.Game(prefs: prefs);
 		Run(p, "tap LoadButton");
 		AssertLoaded(p, saved);
@@ -110,7 +103,7 @@ public class SaveTests
 	[Fact]
 	public void StartButtonWithASaveAsksFirst()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		PublisherManager.Instance().myPub.cash = 1;
 		Run(p, "tap SaveButton", "tap MainMenuButton", "tap StartButton");
 		GameObject win = StoryScript.Instance().NewGameWin;
@@ -126,12 +119,12 @@ public class SaveTests
 	[Fact]
 	public void MainMenuButtonAndGotoMainGoBackToTheTitle()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Run(p, "tap MainMenuButton");
 		Assert.Equal(GameState.MainMenu, GameManager.State);
 		Assert.True(GameManager.Instance().panel.gameObject.activeInHierarchy);
 
-		p = NewGame();
+		p = Start.NewGame();
 		PublisherManager.Instance().myPub.cash = GameManager.Instance().clearCash;
 		Days(1);
 		Run(p, "tap GotoMain");
@@ -144,7 +137,7 @@ public class SaveTests
 	[Fact]
 	public void HelpButtonOpensAndClosesTheHelp()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		GameObject help = HelpScript.Instance().helpGO;
 		Run(p, "tap HelpButton");
 		Assert.True(help.activeSelf);
@@ -191,7 +184,7 @@ public class SaveTests
 	[Fact]
 	public void EscapeAsksToQuit()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		p.Run("key Escape");
 		Run(p, "click No");
 		Assert.False(p.Done);

@@ -4,15 +4,6 @@ using Xunit;
 /// <summary>SubWindow: popups, the quality index, the make window and the ads window.</summary>
 public class SubWindowTests
 {
-	static Player NewGame(bool freeVersion = false, string prefs = null)
-	{
-		Player p = Start.Game(freeVersion: freeVersion, prefs: prefs);
-		p.Run("tap StartButton");
-		p.Run("tap SkipButton");
-		p.Run("tap TutNo");
-		return p;
-	}
-
 	static Publisher Pub { get { return PublisherManager.Instance().myPub; } }
 
 	static Book Make(Player p, string run = "1000 copies")
@@ -37,7 +28,7 @@ public class SubWindowTests
 	[Fact]
 	public void PopupBlocksMakeBookAndSaveUntilOkThenTheQueuedMessageFollows()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		SubWindow.Instance().PopupMsgFunc("first");
 		SubWindow.Instance().PopupMsgFunc("second");
 		p.Run("tap MakeBook1");
@@ -65,7 +56,7 @@ public class SubWindowTests
 	public void PopupShowingAtAnAutosaveIsAnswerableAfterLoading()
 	{
 		string prefs = System.IO.Path.GetTempFileName();
-		Player p = NewGame(false, prefs);
+		Player p = Start.NewGame(false, prefs);
 		SubWindow.Instance().PopupMsgFunc("first");
 		for (int i = 0; i < GameManager.Instance().autoSaveInterval; i++)
 			TimeManager.Instance().PassDay();
@@ -81,7 +72,7 @@ public class SubWindowTests
 	[Fact]
 	public void GameOverAndTheFreeVersionsEndGoBackToTheMainMenuOnOk()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		TimeManager.Instance().gameDayRecord = GameManager.Instance().clearReqDay + 1;
 		TimeManager.Instance().PassDay();
 		p.Run("click OK");
@@ -89,7 +80,7 @@ public class SubWindowTests
 		Assert.Equal(GameState.MainMenu, GameManager.State);
 		Assert.False(SubWindow.Instance().openPopUp);
 
-		p = NewGame(true);
+		p = Start.NewGame(true);
 		TimeManager.Instance().gameMonth = GameManager.Instance().freeVerGameMonth;
 		TimeManager.Instance().gameDay = 30;
 		TimeManager.Instance().PassDay();
@@ -101,7 +92,7 @@ public class SubWindowTests
 	[Fact]
 	public void GameClearAsksWhetherToKeepPlaying()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		GameManager.Instance().achieveBool = new bool[15].Select(x => true).ToArray();
 		Pub.cash = GameManager.Instance().clearCash;
 		TimeManager.Instance().PassDay();
@@ -109,7 +100,7 @@ public class SubWindowTests
 		Assert.False(SubWindow.Instance().openPopUp);
 		Assert.Equal(GameState.Playing, GameManager.State);
 
-		p = NewGame();
+		p = Start.NewGame();
 		GameManager.Instance().achieveBool = new bool[15].Select(x => true).ToArray();
 		Pub.cash = GameManager.Instance().clearCash;
 		TimeManager.Instance().PassDay();
@@ -121,7 +112,7 @@ public class SubWindowTests
 	[Fact]
 	public void EscapeAsksOnceNoClosesYesEndsThePlayer()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		p.Run("key Escape");
 		p.Run("key Escape");
 		p.Run("click No");
@@ -164,7 +155,7 @@ public class SubWindowTests
 	[Fact]
 	public void QualityIndexOfForeignAndDomesticBooks()
 	{
-		NewGame();
+		Start.NewGame();
 		var books = BookMarket.Instance().books;
 		Book dom = books.First(b => b.serialNum == 1), frn = books.First(b => b.serialNum == 7);
 		Assert.Equal((450 + 400 + 380) / 3, dom.totalIndex);
@@ -176,7 +167,7 @@ public class SubWindowTests
 	[Fact]
 	public void NewBookIsReleasedWithItsRunAndItsFeeAndPrintingPaid()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		long cash = Pub.cash;
 		Book b = Make(p);
 		Assert.False(SubWindow.Instance().openMakeWin);
@@ -193,7 +184,7 @@ public class SubWindowTests
 	[Fact]
 	public void ReprintAddsItsRunToTheStock()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Book b = Make(p);
 		PassDaysWhile(() => !Pub.bookList.Contains(b));
 		Pub.cash = 100000000;
@@ -212,7 +203,7 @@ public class SubWindowTests
 	[Fact]
 	public void TooLittleCashChangesNothing()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Pub.cash = 2999999;
 		Book b = Make(p);
 		Assert.Contains("label: Cash is not enough.", p.Run("screen"));
@@ -229,7 +220,7 @@ public class SubWindowTests
 	[Fact]
 	public void StrategyCard2HalvesTheDays()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Pub.cash = 100000000;
 		Pub.strCard[2].used = true;
 		Make(p, "5000 copies");
@@ -252,7 +243,7 @@ public class SubWindowTests
 	[Fact]
 	public void AdsIndexRisesByTheBudgetWithTheGenreBonusThenFallsBack()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Book b = AdsReady(p);
 		Pub.cash = 100000000;
 		float ads = b.adsIndex;
@@ -271,7 +262,7 @@ public class SubWindowTests
 	[Fact]
 	public void AdsAreRefusedWithTooLittleCashOrWhileTheBooksAdRuns()
 	{
-		Player p = NewGame();
+		Player p = Start.NewGame();
 		Book b = AdsReady(p);
 		Pub.cash = 499999;
 		p.Run("tap AdsButton");

@@ -12,6 +12,16 @@ public static class Start
 		return new Player("game", lang, prefs ?? Path.GetTempFileName(), 1, freeVersion);
 	}
 
+	/// <summary>A new game past the story and the tutorial question: playing.</summary>
+	public static Player NewGame(bool freeVersion = false, string prefs = null)
+	{
+		Player p = Game(freeVersion: freeVersion, prefs: prefs);
+		p.Run("tap StartButton");
+		p.Run("tap SkipButton");
+		p.Run("tap TutNo");
+		return p;
+	}
+
 	public static Player Samples()
 	{
 		return new Player("samples", Language.English, Path.GetTempFileName(), 1);
