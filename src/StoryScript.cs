@@ -225,6 +225,7 @@ public class StoryScript : MonoBehaviour {
 	public void ezStory()
 	{
 		storyPanelManager.SetActive(true);
+		OnStoryScene();
 		if( textBool[storyNum]==false)
 		{
 			textBool[storyNum]=true;

@@ -132,6 +132,10 @@ public class SaveTests
 		Assert.True(GameManager.Instance().panel.gameObject.activeInHierarchy);
 		p.Run("seconds 1");
 		Assert.Same(SoundManager.Instance().titleBGM, SoundManager.Instance().audio.clip);
+		Assert.False(LevelSerializer.CanResume);
+		Run(p, "tap StartButton");
+		for (int i = 0; i < 4; i++) Run(p, "tap NextButton"); // the story again, with its buttons
+		Assert.Equal(GameState.Playing, GameManager.State);
 	}
 
 	[Fact]
