@@ -69,9 +69,9 @@ public static class GameScene
 		// Title
 		GameObject title = Obj("TitlePanel");
 		gm.panel = title.AddComponent<UIPanel>();
-		gm.TitleImage = Button<UIButton>("TitleImage", title);
-		Button<UIButton>("StartButton", title).gameObject.AddComponent<StartBtnScript>();
-		Button<UIButton>("LoadButton", title).gameObject.AddComponent<LoadButton>();
+		gm.TitleImage = Button("TitleImage", title);
+		Button("StartButton", title).gameObject.AddComponent<StartBtnScript>();
+		Button("LoadButton", title).gameObject.AddComponent<LoadButton>();
 
 		// Status bar
 		gm.statusWin = Add<OTSprite>("StatusWin").gameObject;
@@ -88,9 +88,9 @@ public static class GameScene
 
 		// Save, help, menu and the toggles
 		gm.savOptHelp = Obj("SaveOptHelp");
-		Button<UIButton>("SaveButton", gm.savOptHelp).gameObject.AddComponent<SaveButton>();
-		Button<UIButton>("HelpButton", gm.savOptHelp).gameObject.AddComponent<HelpBtnScript>();
-		Button<UIButton>("MainMenuButton", gm.savOptHelp).gameObject.AddComponent<MainMenuButton>();
+		Button("SaveButton", gm.savOptHelp).gameObject.AddComponent<SaveButton>();
+		Button("HelpButton", gm.savOptHelp).gameObject.AddComponent<HelpBtnScript>();
+		Button("MainMenuButton", gm.savOptHelp).gameObject.AddComponent<MainMenuButton>();
 		tm.soundBtn = Toggle("SoundToggle", gm.savOptHelp, "SoundOn", "SoundOff");
 		tm.soundBtn.gameObject.AddComponent<SoundButton>();
 		Toggle("EffectToggle", gm.savOptHelp, "EffectOn", "EffectOff").gameObject.AddComponent<EffectSoundBtn>();
@@ -98,11 +98,11 @@ public static class GameScene
 
 		gm.officeWin = Obj("Office");
 		gm.mainBtns = Obj("MainButtons");
-		Button<UIButton>("AdsButton", gm.mainBtns).gameObject.AddComponent<AdsBtnScript>();
-		Button<UIButton>("AdminButton", gm.mainBtns).gameObject.AddComponent<AdminBtnScript>();
-		Button<UIButton>("InfoButton", gm.mainBtns).gameObject.AddComponent<InfoBtnScript>();
+		Button("AdsButton", gm.mainBtns).gameObject.AddComponent<AdsBtnScript>();
+		Button("AdminButton", gm.mainBtns).gameObject.AddComponent<AdminBtnScript>();
+		Button("InfoButton", gm.mainBtns).gameObject.AddComponent<InfoBtnScript>();
 		gm.faxImg = Obj("FaxImage");
-		gm.fax = Button<UIButton>("Fax", gm.faxImg);
+		gm.fax = Button("Fax", gm.faxImg);
 		gm.fax.gameObject.AddComponent<OrderBtnScript>();
 		gm.faxObj = gm.fax.gameObject;
 
@@ -110,7 +110,7 @@ public static class GameScene
 		for (int i = 1; i <= 5; i++)
 		{
 			GameObject l = Obj("Line" + i);
-			UIButton b = Button<UIButton>("MakeBook" + i, l);
+			UIButton b = Button("MakeBook" + i, l);
 			b.gameObject.AddComponent(System.Type.GetType("MakeBookBtnScript" + i + ", " + typeof(GameManager).Assembly.FullName));
 			Set(line, "line" + i, l);
 			Set(line, "line" + i + "btn", b);
@@ -142,22 +142,22 @@ public static class GameScene
 			story.panelText[i].gameObject.AddComponent<UIPanel>();
 			story.storyPanels[i] = story.panelText[i].gameObject;
 		}
-		story.nextButton = Button<UIButton>("NextButton", story.storyPanelManager, story, "NextBtn").gameObject;
-		story.skipButton = Button<UIButton>("SkipButton", story.storyPanelManager, story, "SkipBtn").gameObject;
+		story.nextButton = Button("NextButton", story.storyPanelManager, story, "NextBtn").gameObject;
+		story.skipButton = Button("SkipButton", story.storyPanelManager, story, "SkipBtn").gameObject;
 
 		story.eztutpanel = Obj("TutorialPanel");
 		story.tutpanel1 = story.eztutpanel.AddComponent<UIPanel>();
 		story.tutpanelText = new SpriteText[8];
 		for (int i = 0; i < 8; i++) story.tutpanelText[i] = Add<SpriteText>("TutText" + (i + 1), story.eztutpanel);
-		story.tutyesBtn = Button<UIButton>("TutYes", story.eztutpanel, story, "ezTutYes").gameObject;
-		story.tutnoBtn = Button<UIButton>("TutNo", story.eztutpanel, story, "ezTutNo").gameObject;
-		story.tutnextBtn = Button<UIButton>("TutNext", story.eztutpanel, story, "ezTutNext").gameObject;
+		story.tutyesBtn = Button("TutYes", story.eztutpanel, story, "ezTutYes").gameObject;
+		story.tutnoBtn = Button("TutNo", story.eztutpanel, story, "ezTutNo").gameObject;
+		story.tutnextBtn = Button("TutNext", story.eztutpanel, story, "ezTutNext").gameObject;
 
 		story.NewGameWin = Obj("NewGameWin");
-		Button<UIButton>("NewGameYes", story.NewGameWin, story, "NewGameYes");
-		Button<UIButton>("NewGameNo", story.NewGameWin, story, "NewGameNo");
+		Button("NewGameYes", story.NewGameWin, story, "NewGameYes");
+		Button("NewGameNo", story.NewGameWin, story, "NewGameNo");
 
-		gm.GotoMainBtn = Button<UIButton>("GotoMain", null, gm, "ReturnToMain2").gameObject;
+		gm.GotoMainBtn = Button("GotoMain", null, gm, "ReturnToMain2").gameObject;
 
 		help.helpGO = Obj("HelpPanel");
 		help.helppanel1 = help.helpGO.AddComponent<UIPanel>();

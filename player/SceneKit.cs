@@ -23,9 +23,9 @@ public static class SceneKit
 	}
 
 	/// <summary>A button: the control, its collider, and optionally the method it invokes.</summary>
-	public static T Button<T>(string name, GameObject parent, MonoBehaviour target = null, string method = null) where T : UIButton
+	public static UIButton Button(string name, GameObject parent, MonoBehaviour target = null, string method = null)
 	{
-		T b = Add<T>(name, parent);
+		UIButton b = Add<UIButton>(name, parent);
 		b.gameObject.AddComponent<BoxCollider>();
 		b.scriptWithMethodToInvoke = target;
 		b.methodToInvoke = method;
