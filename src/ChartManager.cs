@@ -191,7 +191,7 @@ public class ChartManager : MonoBehaviour {
 					// so the last page can show fewer than five books.
 					if(pub.bookList.Count > bookIndex) {
 						Book book = pub.bookList[bookIndex];
-						if(book.MonthlySalesBS.Count > i - 1 && book.MonthlySalesBS.ContainsKey(i))
+						if(book.MonthlySalesBS.ContainsKey(i))
 							msForChart[((i - 1 - (periodPage * 10)) * 5) + j] = book.MonthlySalesBS[i];
 						else
 							msForChart[((i - 1 - (periodPage * 10)) * 5) + j] = 0;
@@ -249,7 +249,7 @@ public class ChartManager : MonoBehaviour {
 					int bookIndex = j + ((pageNum - 1) * 5);
 					if(pub.bookList.Count > bookIndex) {
 						Book book = pub.bookList[bookIndex];
-						if(book.WeeklySalesBS.Count > i - 1 && book.WeeklySalesBS.ContainsKey(i))
+						if(book.WeeklySalesBS.ContainsKey(i))
 							msForChart[((i - 1 - (periodPage * 10)) * 5) + j] = book.WeeklySalesBS[i];
 						else
 							msForChart[((i - 1 - (periodPage * 10)) * 5) + j] = 0;
@@ -341,12 +341,12 @@ public class ChartManager : MonoBehaviour {
 			
 			switch(period) {
 				case "day" :
-					if(b.DailySalesBS.Count > i - 1 && b.DailySalesBS.ContainsKey(i))
+					if(b.DailySalesBS.ContainsKey(i))
 						msForChart[(i - 1 - (periodPage * 10)) * 2] = b.DailySalesBS[i];
 					else
 						msForChart[(i - 1 - (periodPage * 10)) * 2] = 0;
 				
-					if(b.DailySales.Count > i - 1 && b.DailySales.ContainsKey(i)) 
+					if(b.DailySales.ContainsKey(i)) 
 						msForChart[((i - (periodPage * 10)) * 2) - 1] = b.DailySales[i];
 					else
 						msForChart[((i - (periodPage * 10)) * 2) - 1] = 0;
@@ -355,12 +355,12 @@ public class ChartManager : MonoBehaviour {
 					break;
 				
 				case "week" :
-					if(b.WeeklySalesBS.Count > i - 1 && b.WeeklySalesBS.ContainsKey(i))
+					if(b.WeeklySalesBS.ContainsKey(i))
 						msForChart[(i - 1 - (periodPage * 10)) * 2] = b.WeeklySalesBS[i];
 					else
 						msForChart[(i - 1 - (periodPage * 10)) * 2] = 0;
 				
-					if(b.WeeklySales.Count > i - 1 && b.WeeklySales.ContainsKey(i)) 
+					if(b.WeeklySales.ContainsKey(i)) 
 						msForChart[((i - (periodPage * 10)) * 2) - 1] = b.WeeklySales[i];
 					else
 						msForChart[((i - (periodPage * 10)) * 2) - 1] = 0;
@@ -369,12 +369,12 @@ public class ChartManager : MonoBehaviour {
 					break;
 					
 				case "month" :
-					if(b.MonthlySalesBS.Count > i - 1 && b.MonthlySalesBS.ContainsKey(i))
+					if(b.MonthlySalesBS.ContainsKey(i))
 						msForChart[(i - 1 - (periodPage * 10)) * 2] = b.MonthlySalesBS[i];
 					else
 						msForChart[(i - 1 - (periodPage * 10)) * 2] = 0;
 						
-					if(b.MonthlySales.Count > i - 1 && b.MonthlySales.ContainsKey(i)) 
+					if(b.MonthlySales.ContainsKey(i)) 
 						msForChart[((i - (periodPage * 10)) * 2) - 1] = b.MonthlySales[i];
 					else
 						msForChart[((i - (periodPage * 10)) * 2) - 1] = 0;

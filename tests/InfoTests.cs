@@ -239,6 +239,27 @@ public class InfoTests
 	}
 
 	[Fact]
+	public void ABookReleasedAfterTheFirstWeekShowsItsLatestWeekAndDay()
+	{
+		Player p = Start.NewGame();
+		PlayTo(p, 8);
+		Release(1);
+		PlayTo(p, 37);
+		Book b = Pub.bookList[0];
+		OpenSales(p);
+		p.Run("click Weekly sales of all books");
+		Assert.True(b.WeeklySalesBS[5] > 0);
+		Assert.Equal(b.WeeklySalesBS[5], Chart.lineChart.chartData[20]);
+
+		p.Run("click Return to selecting book");
+		p.Run("select " + b.Name);
+		p.Run("click Information");
+		for (int i = 0; i < 3; i++) p.Run("click Next time");
+		Assert.True(b.DailySalesBS[35] > 0 && b.DailySales[35] > 0);
+		Assert.Equal(new float[] { b.DailySalesBS[35], b.DailySales[35] }, Chart.barChart.chartData.Skip(8).Take(2));
+	}
+
+	[Fact]
 	public void PreviousAndNextTimePageTheChartsTenPeriodsAtATimeUpToToday()
 	{
 		Player p = Start.NewGame();
