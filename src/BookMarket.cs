@@ -39,6 +39,7 @@ public class BookMarket : MonoBehaviour
 	public float adsBoostRate = 0.3f;
 	public int orderStage2Point = 500;
 	public int orderStage3Point = 2000;
+	[SerializeField]
 	private bool checkbool = false;
 	public List<Book> dailyOrderBooks = new List<Book> ();
 	private int dailyOrderNum = 0;

@@ -53,6 +53,7 @@ public class SubWindow : MonoBehaviour {
     private int runSel;
     private Book makeBook;
     private bool makeNew;
+    [SerializeField]
     private int lastGenre = -1;
     private int orderSel;
 

@@ -20,6 +20,7 @@ public class TimeManager : MonoBehaviour {
 	public static string todayDateStrKor;
 
 	public float curTime;
+	[SerializeField]
 	private float milestone;
 
 	private int hourRate=3;
@@ -28,6 +29,7 @@ public class TimeManager : MonoBehaviour {
 
 	public string weekday;
 
+	[SerializeField]
 	private int gameHourForCalc;
 	public int gameHour;
 	

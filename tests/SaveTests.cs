@@ -101,6 +101,32 @@ public class SaveTests
 	}
 
 	[Fact]
+	public void AGameSavedInTheAfternoonLoadsAtThatHourAndTakesNoSecondMorningOrder()
+	{
+		string prefs = Path.GetTempFileName();
+		Player p = Start.NewGame(prefs: prefs);
+		Run(p, "tap MakeBook1", "click New Book", "click Start Printing");
+		Days(4);
+		p.Run("seconds 6");
+		Assert.Contains("received order's volume", p.Run("screen"));
+		string clock = Clock(p);
+		Assert.Contains("PM", clock);
+		Run(p, "tap SaveButton");
+
+		p = Start.Game(prefs: prefs);
+		Run(p, "tap LoadButton");
+		Assert.Equal(clock, Clock(p));
+		int day = TimeManager.Instance().gameDayRecord;
+		while (TimeManager.Instance().gameDayRecord == day) p.Run("frames 1");
+		Assert.DoesNotContain("received order's volume", p.Run("screen"));
+	}
+
+	static string Clock(Player p)
+	{
+		return string.Join(" ", p.Run("screen").Split('\n').Where(l => l.StartsWith("TimeTitleText") || l.StartsWith("HourText")));
+	}
+
+	[Fact]
 	public void StartButtonWithASaveAsksFirst()
 	{
 		Player p = Start.NewGame();
