@@ -31,7 +31,7 @@ public static class GameScene
 		PublisherManager pm = Add<PublisherManager>("PublisherManager");
 		Add<Classes>("Classes");
 		SubWindow sub = Add<SubWindow>("SubWindow");
-		Add<SubWindow2>("SubWindow2");
+		SubWindow2 sub2 = Add<SubWindow2>("SubWindow2");
 		StoryScript story = Add<StoryScript>("StoryScript");
 		HelpScript help = Add<HelpScript>("HelpScript");
 		ChartManager chart = Add<ChartManager>("ChartManager");
@@ -49,6 +49,10 @@ public static class GameScene
 		gm.freeVersion = FreeVersion;
 		gm.initialCash = 5000000;
 		gm.somev = new Vector3(5f, 0f, 0f); // the fax's small sideways shake
+		gm.adminStaffManiaBonus = 10; // the staff texts: 10% boost to mania, 5% to fame
+		gm.designStaffFameBonus = 5;
+		gm.autoSaveInterval = 10; // help page 1: the game saves itself every 10 days
+		gm.clearReqDay = 540; // 18 months
 		gm.ezguiStory = gm.ezguiTutorial = gm.ezguiStatus = true;
 		gm.bookReqFameInterval = new int[] { 50, 200 };
 		gm.achieveBool = new bool[15];
@@ -96,7 +100,8 @@ public static class GameScene
 		Toggle("EffectToggle", gm.savOptHelp, "EffectOn", "EffectOff").gameObject.AddComponent<EffectSoundBtn>();
 		Toggle("SpeedToggle", gm.savOptHelp, "1xSpeed", "2xSpeed", "4xSpeed").gameObject.AddComponent<SpeedAdjustBtn>();
 
-		gm.officeWin = Obj("Office");
+		sub2.mainoffImg = Add<OTSprite>("Office");
+		gm.officeWin = sub2.mainoffImg.gameObject;
 		gm.mainBtns = Obj("MainButtons");
 		Button("AdsButton", gm.mainBtns).gameObject.AddComponent<AdsBtnScript>();
 		Button("AdminButton", gm.mainBtns).gameObject.AddComponent<AdminBtnScript>();

@@ -222,14 +222,14 @@ public class ClockTests
 	}
 
 	[Fact]
-	public void AutosaveEveryThreeDays()
+	public void AutosaveEveryTenDays()
 	{
 		Player p = Start.NewGame();
-		Days(1);
+		Days(8);
 		Assert.False(LevelSerializer.CanResume);
 		MsgWindow.SystemMsg("old", msgType.etc);
 		Days(1);
-		Assert.Equal(3, Tm.gameDayRecord);
+		Assert.Equal(10, Tm.gameDayRecord);
 		Assert.True(LevelSerializer.CanResume);
 		Assert.Empty(MsgWindow.Instance().msgList);
 	}

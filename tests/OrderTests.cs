@@ -162,7 +162,6 @@ public class OrderTests
 	public void AnOrderLeftEightDaysIsCancelledWithTenPercentOfItsValuePaid()
 	{
 		Player p = Start.NewGame();
-		TimeManager.Instance().PassDay(); // so the 8th day is not an autosave day, which clears the messages
 		Book b = Publish(0, 100);
 		b.autoDealOrder = true; // no stock: nothing can go out
 		Pub.Fame = 50;
