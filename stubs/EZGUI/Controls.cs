@@ -1,8 +1,6 @@
 // Stand-in for the EZ GUI plug-in: the tappable controls (buttons, state toggles, the scroll list)
 // and EZInput.Tap, by which the player taps them as SPEC section 3 says.
-using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 public struct POINTER_INFO
@@ -35,15 +33,7 @@ public abstract class EZTapControl : EZControl
 		POINTER_INFO ptr = new POINTER_INFO { evt = POINTER_INFO.INPUT_EVENT.TAP };
 		if (inputDelegate != null) inputDelegate(ref ptr);
 		AfterDelegates();
-		if (scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke))
-		{
-			for (Type t = scriptWithMethodToInvoke.GetType(); t != null; t = t.BaseType)
-			{
-				MethodInfo m = t.GetMethod(methodToInvoke, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				if (m != null) { m.Invoke(scriptWithMethodToInvoke, null); return null; }
-			}
-			Debug.LogWarning(name + ": no method " + methodToInvoke + " on " + scriptWithMethodToInvoke.GetType().Name);
-		}
+		if (scriptWithMethodToInvoke != null && !string.IsNullOrEmpty(methodToInvoke)) Engine.Call(scriptWithMethodToInvoke, methodToInvoke);
 		return null;
 	}
 
@@ -79,14 +69,12 @@ public interface IUIListObject
 {
 	object Data { get; set; }
 	string Text { get; set; }
-	int Index { get; }
 }
 
 public class UIListItem : IUIListObject
 {
 	public object Data { get; set; }
 	public string Text { get; set; }
-	public int Index { get; set; }
 }
 
 public class UIScrollList : EZTapControl
@@ -94,15 +82,13 @@ public class UIScrollList : EZTapControl
 	List<UIListItem> items = new List<UIListItem>();
 
 	public IUIListObject SelectedItem { get; private set; }
-	public int Count { get { return items.Count; } }
-	public IUIListObject GetItem(int i) { return items[i]; }
 
 	public void ClearList(bool destroy) { items.Clear(); SelectedItem = null; }
 
 	// The item prefab is not used: an item is only its text and Data.
 	public IUIListObject CreateItem(GameObject prefab, string text)
 	{
-		UIListItem it = new UIListItem { Text = text, Index = items.Count };
+		UIListItem it = new UIListItem { Text = text };
 		items.Add(it);
 		return it;
 	}

@@ -18,7 +18,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
 		public Renderer renderer { get { return go.renderer; } }
 		public AudioSource audio { get { return go.audio; } }
-		public Collider collider { get { return go.collider; } }
 
 		internal override void DestroyNow()
 		{

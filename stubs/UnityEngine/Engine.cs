@@ -24,7 +24,6 @@ namespace UnityEngine
 		public static float FixedStep = 1 / 30f;
 
 		public static IEnumerable<GameObject> AllGameObjects { get { return objects.ToArray(); } }
-		public static bool IsDontDestroy(GameObject g) { return g.transform.root.gameObject.keep; }
 
 		internal static IEnumerable<MonoBehaviour> Scripts()
 		{

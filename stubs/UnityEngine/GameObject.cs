@@ -100,7 +100,6 @@ namespace UnityEngine
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 	}
 
 	public partial class Transform : Component

@@ -26,7 +26,6 @@ namespace UnityEngine
 		// Destroyed at the end of the frame, or t seconds of game time later.
 		public static void Destroy(Object o, float t = 0f) { if ((object)o != null) Engine.destroyQueue.Add((o, Time.now + t)); }
 		public static void DestroyObject(Object o, float t = 0f) { Destroy(o, t); }
-		public static void DestroyImmediate(Object o) { if (o != null) o.DestroyNow(); }
 		internal virtual void DestroyNow() { destroyed = true; }
 
 		public static void DontDestroyOnLoad(Object o)

@@ -68,7 +68,7 @@ public static class LevelSerializer
 
 	public static void LoadNow(byte[] data, bool dontDeleteExistingItems = false, bool showLoadingGUI = false)
 	{
-		if (data == null) return;
+		if (data == null || data.Length == 0) return;
 		var lv = Parse(Encoding.UTF8.GetString(data));
 		IsDeserializing = true;
 		try { Apply(lv, dontDeleteExistingItems); } finally { IsDeserializing = false; }
@@ -267,7 +267,7 @@ public static class LevelSerializer
 				if (kv.Value.f.TryGetValue(f.Name, out v))
 					try { f.SetValue(kv.Key, Value(v, f.FieldType, live, f.GetValue(kv.Key))); } catch (Exception) { }
 			}
-		foreach (var kv in todo) if (kv.Key != null) Send(kv.Key, "OnDeserialized");
+		foreach (var kv in todo) if (kv.Key != null) Engine.Call(kv.Key, "OnDeserialized");
 	}
 
 	static GameObject ById(Obj o, Dictionary<string, GameObject> live)
@@ -276,18 +276,6 @@ public static class LevelSerializer
 		var u = o.c.FirstOrDefault(c => c.t == Name(typeof(UniqueIdentifier)));
 		if (u == null || !u.f.TryGetValue("_id", out id)) return null;
 		return live.Values.FirstOrDefault(g => { var x = g.GetComponent<UniqueIdentifier>(); return x != null && x.Id == (string)id; });
-	}
-
-	// Calls the method where a component declares it, like SendMessage.
-	static void Send(Component c, string method)
-	{
-		for (var t = c.GetType(); t != null; t = t.BaseType)
-		{
-			var m = t.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-			if (m == null) continue;
-			try { m.Invoke(c, null); } catch (TargetInvocationException e) { Debug.LogError(e.InnerException.ToString()); }
-			return;
-		}
 	}
 
 	// Leaves out members of UnityEngine.Object or delegate type, properties without setters and [DoNotSerialize];
