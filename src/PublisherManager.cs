@@ -152,8 +152,7 @@ public class PublisherManager : MonoBehaviour {
 			{
 				b.delayed=true;
 				b.delayedDay++;
-				if(myPub.Fame>0)
-					myPub.Fame--;
+				myPub.Fame--;
 				if(b.delayedDay>=8)
 				{
 					long fine=(long)b.pubRecOrder*b.price*b.supplyRatio/100/10;

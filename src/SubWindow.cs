@@ -104,11 +104,6 @@ public class SubWindow : MonoBehaviour {
         }
     }
 
-    void Update()
-    {
-        pub = PublisherManager.Instance().myPub;
-    }
-
     /// <summary>
     /// The quality index on the 0–1000 scale: the mean of content, cover and body design, and
     /// translation for a foreign book.
@@ -136,8 +131,6 @@ public class SubWindow : MonoBehaviour {
                 bm.availableBooks.Add(b);
         }
         makeStep = 1;
-        if (ownBookList == null)
-            return;
         ownBookList.ClearList(true);
         for (int i = 0; i < pub.bookList.Count; i++)
         {
@@ -256,8 +249,13 @@ public class SubWindow : MonoBehaviour {
     private int RunDays(int i)
     {
         // Strategy card 2 halves the production days while its effect lasts.
-        bool card2 = pub.strCard.Count > 2 && pub.strCard[2].used && !pub.strCard[2].effectEnd;
+        bool card2 = pub.strCard[2].used && !pub.strCard[2].effectEnd;
         return card2 ? runDays[i] / 2 : runDays[i];
+    }
+
+    private static string[] Names(List<Book> books)
+    {
+        return books.ConvertAll(b => b.Name).ToArray();
     }
 
     void MakeWin(int windowID)
@@ -272,10 +270,7 @@ public class SubWindow : MonoBehaviour {
             }
             else
             {
-                string[] names = new string[av.Count];
-                for (int i = 0; i < av.Count; i++)
-                    names[i] = av[i].Name;
-                newSel = Grid(newSel, names, 1);
+                newSel = Grid(newSel, Names(av), 1);
                 Book b = av[newSel];
                 GUILayout.Label(b.genreStr + ", " + b.colorStr + ", " + gmstr[40] + b.bookLevel + ", " + gmstr[41] + b.pageNum + ", " + gmstr[16] + Won(b.contractFee));
                 if (Btn(gmstr[9]))
@@ -367,13 +362,9 @@ public class SubWindow : MonoBehaviour {
         }
         else
         {
-            string[] names = new string[ob.Count];
             for (int i = 0; i < ob.Count; i++)
-            {
-                names[i] = ob[i].Name;
                 GUILayout.Label(ob[i].Name + " - " + gmstr[22] + " " + ob[i].pubRecOrder + ", " + gmstr[23] + " " + ob[i].publisherStock + ", " + gmstr[24] + " " + ob[i].delayedDay + ", " + gmstr[25] + " " + (ob[i].autoDealOrder ? gmstr[26] : gmstr[27]));
-            }
-            orderSel = Grid(orderSel, names, 1);
+            orderSel = Grid(orderSel, Names(ob), 1);
             Book b = ob[orderSel];
             if (Btn(gmstr[20]))
             {
@@ -399,10 +390,7 @@ public class SubWindow : MonoBehaviour {
         }
         else
         {
-            string[] names = new string[pub.bookList.Count];
-            for (int i = 0; i < names.Length; i++)
-                names[i] = pub.bookList[i].Name;
-            adsSel = Grid(adsSel, names, 1);
+            adsSel = Grid(adsSel, Names(pub.bookList), 1);
             Book b = pub.bookList[adsSel];
             GUILayout.Label(gmstr[33] + (int)b.adsIndex + (b.advertised ? " (" + b.adsDay + gmstr[15] + ")" : ""));
             adsMedia = Grid(adsMedia, new string[] { gmstr[36], gmstr[37], gmstr[38], gmstr[39] }, 4);
