@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -19,7 +17,6 @@ public class Player
 
 	public Player(string scene, Language lang = Language.Korean, string prefs = "playerprefs.json", int seed = 0, bool freeVersion = false)
 	{
-		ResetStatics();
 		Engine.Reset();
 		PlayerPrefs.FilePath = prefs;
 		UnityEngine.Random.InitState(seed);
@@ -30,27 +27,6 @@ public class Player
 		else throw new ArgumentException("unknown scene: " + scene);
 		Engine.SceneLoader(0);
 		Engine.Frame();
-	}
-
-	/// <summary>A new player in the same process starts from the statics a fresh process has.</summary>
-	static Dictionary<FieldInfo, object> initialStatics;
-
-	static void ResetStatics()
-	{
-		if (initialStatics == null)
-		{
-			initialStatics = new Dictionary<FieldInfo, object>();
-			foreach (Type t in typeof(GameManager).Assembly.GetTypes().Append(typeof(LevelSerializer)).Append(typeof(BaiduMobAdsManager)))
-				if (!t.IsGenericTypeDefinition)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (!f.IsLiteral && !f.IsInitOnly) initialStatics[f] = Copy(f.GetValue(null));
-		}
-		foreach (KeyValuePair<FieldInfo, object> s in initialStatics) s.Key.SetValue(null, Copy(s.Value));
-	}
-
-	static object Copy(object v)
-	{
-		return v is Array a ? a.Clone() : v;
 	}
 
 	public string Run(string line)

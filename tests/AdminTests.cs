@@ -1,11 +1,10 @@
 using System.Linq;
 using Xunit;
+using static Start;
 
 /// <summary>The admin window (SubWindow2, opened by AdminButton): staff, strategy cards, prices, office, funds.</summary>
 public class AdminTests
 {
-	static Publisher Pub { get { return PublisherManager.Instance().myPub; } }
-
 	// A new paid game with the admin window open on its menu.
 	static Player Admin()
 	{
@@ -25,13 +24,6 @@ public class AdminTests
 		p.Run("frames 1");
 		Assert.Contains("window: Notice\nlabel: " + text, string.Join("\n", UnityEngine.GUI.Drawn));
 		Do(p, "click OK");
-	}
-
-	// Days pass as the clock passes them, without the autosave every 3 days (slow, and it clears the messages).
-	static void Days(int n)
-	{
-		GameManager.Instance().autoSaveInterval = 1000;
-		for (int i = 0; i < n; i++) TimeManager.Instance().PassDay();
 	}
 
 	static void Hire(Player p, string kind, string answer)

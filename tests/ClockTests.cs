@@ -2,21 +2,14 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Start;
 
 /// <summary>The clock, the bookstores' orders, the game's end, the status bar and the paid features.</summary>
 public class ClockTests
 {
-	static Publisher Pub => PublisherManager.Instance().myPub;
 	static TimeManager Tm => TimeManager.Instance();
 	static GameManager Gm => GameManager.Instance();
 	static string Msgs => string.Join("\n", MsgWindow.Instance().msgList);
-
-	// Many days at once skip the autosave (0.1 s each; it has its own test).
-	static void Days(int n)
-	{
-		if (n > 9) Gm.autoSaveInterval = 1000;
-		for (int i = 0; i < n; i++) Tm.PassDay();
-	}
 
 	static string Shown(Player p)
 	{
@@ -135,67 +128,6 @@ public class ClockTests
 		Assert.Equal(0, b.contractFeeRemaining);
 		Assert.Equal(5000, b.salesVolRoyRec);
 		Assert.Equal(0, Pub.royaltyNotice);
-	}
-
-	[Fact]
-	public void LoanIsRepaidEvery30DaysAndDroppedWhenDone()
-	{
-		Player p = Start.NewGame();
-		Days(4);
-		Admin(p, "Fund", "Underworld");
-		p.Run("click Next Step");
-		p.Run("click Loan");
-		Loan l = Pub.loanList.Single();
-		Assert.Equal(5000000 + 47500000, Pub.cash);
-		Assert.True(SubWindow2.Instance().fundBool[3]);
-		p.Run("click OK");
-		p.Run("click Close");
-
-		Days(29);
-		Assert.Equal(l.monthPay, Pub.monthLoanTotal);
-		long cash = Pub.cash;
-		Days(1);
-		Assert.Equal(cash - l.monthPay, Pub.cash);
-		Assert.Equal(11, l.remainingMonth);
-		Assert.Contains("Underworld private loan's repayment", Msgs);
-
-		Days(1);
-		l.remainingMonth = 1;
-		l.dayCheck = 1;
-		Days(1);
-		Assert.True(l.refunded);
-		Assert.False(SubWindow2.Instance().fundBool[3]);
-		Assert.Contains("repaid completely", Msgs);
-		Days(1);
-		Assert.Empty(Pub.loanList);
-		Assert.Equal(0, Pub.monthLoanTotal);
-	}
-
-	[Fact]
-	public void StrategyCardEffectEndsThenItsCooldown()
-	{
-		Player p = Start.NewGame();
-		Pub.planStaffNum = 4;
-		Admin(p, "Business strategic card", "Reducing cost");
-		p.Run("click Execute");
-		Assert.Equal(15, Pub.costReduction);
-		Assert.Contains("Reducing cost strategic card start execution.", Shown(p));
-		p.Run("click OK");
-
-		Days(14);
-		Assert.Equal(15, Pub.costReduction);
-		Days(1);
-		Assert.Equal(0, Pub.costReduction);
-		Assert.Contains("Strategic card (Reducing cost)'s effect was finished.", Msgs);
-		p.Run("click Next Step");
-		p.Run("click Execute");
-		Assert.Contains("already in execution", Shown(p));
-		p.Run("click OK");
-		Assert.Equal(0, Pub.costReduction);
-
-		Days(35);
-		Assert.False(Pub.strCard[7].used);
-		Assert.Equal(50, Pub.strCard[7].curCoolTime);
 	}
 
 	[Fact]

@@ -2,12 +2,11 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Start;
 
-/// <summary>The info window (InfoButton, SubWindow2) and the sales charts (ChartManager) (issue 13).</summary>
+/// <summary>The info window (InfoButton, SubWindow2) and the sales charts (ChartManager).</summary>
 public class InfoTests
 {
-	static Publisher Pub { get { return PublisherManager.Instance().myPub; } }
-
 	// The market's first n books come off the press at the end of today (TimeManager's release),
 	// with stock to deliver and auto-deal on; storeStock is what the bookstores already hold.
 	static void Release(int n, int storeStock = 0)
@@ -170,7 +169,7 @@ public class InfoTests
 		for (int j = 0; j < 3; j++)
 		{
 			Book b = Pub.bookList[j];
-			// The one closed month is drawn (issue 16: it drew 0) and holds the month's daily sales.
+			// The one closed month is drawn and holds the month's daily sales.
 			Assert.Equal(b.MonthlySalesBS[1], c.chartData[j]);
 			Assert.Equal(Sum(b.DailySalesBS, 1, 30), b.MonthlySalesBS[1]);
 			Assert.Equal(0, c.chartData[5 + j]);
@@ -221,7 +220,7 @@ public class InfoTests
 		}
 
 		// The book came out at the end of day 6: its first orders were delivered on day 7, the
-		// last day of week 1, which the week's total counts (issue 16: it left day 7 out).
+		// last day of week 1, which the week's total counts.
 		Assert.True(b.DailySales[7] > 0);
 		p.Run("click Weekly");
 		Assert.Equal("Week", c.subTitle);

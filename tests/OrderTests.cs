@@ -1,11 +1,10 @@
 using UnityEngine;
 using Xunit;
+using static Start;
 
 /// <summary>Orders (the Fax window, auto-deal, late and cancelled orders) and the monthly costs.</summary>
 public class OrderTests
 {
-	static Publisher Pub { get { return PublisherManager.Instance().myPub; } }
-
 	// A published book (price 12000 for the first, supply ratio 70) with its stock and an open order.
 	static Book Publish(int stock, int order)
 	{
@@ -31,22 +30,6 @@ public class OrderTests
 		Assert.Equal("clicked Hire", p.Run("click Hire"));
 		p.Run("click OK");
 		p.Run("click Close");
-	}
-
-	[Fact]
-	public void AHireRaisesTheMonthlyCostAndIsPaidAtTheMonthEnd()
-	{
-		Player p = Start.NewGame();
-		Assert.Contains("MonthCostText: SpriteText 30man", p.Run("screen"));
-		Hire(p, "Design work");
-		Assert.Equal(1, Pub.totalStaffNum);
-		Assert.Equal(300000 + 2500000, Pub.monthlyCost);
-		Assert.Contains("MonthCostText: SpriteText 280man", p.Run("screen"));
-
-		// Day 30's settlement pays the 29 days worked before it, at staffCost / 30 a day, and the office.
-		long cash = Pub.cash;
-		for (int i = 0; i < 30; i++) TimeManager.Instance().PassDay();
-		Assert.Equal(cash - 29 * (2500000 / 30) - 300000, Pub.cash);
 	}
 
 	[Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The sample scripts' jobs in the player's scene "samples" (issue 11).</summary>
+/// <summary>The sample scripts' jobs in the player's scene "samples".</summary>
 public class SamplesTests
 {
 	static T Find<T>() where T : Component
@@ -117,7 +117,6 @@ public class SamplesTests
 		p.Run("frames 1");
 		o = Find<SaveAndLoad>().theObject;
 		Assert.True(o.GetComponent<DeletedComponent>() != null);
-		AdditionalData loaded = o.GetComponent<AdditionalDataStorage>().data;
-		Assert.True(loaded == null || loaded.value == data.value, "a load made new additional data");
+		Assert.True(o.GetComponent<AdditionalDataStorage>().data == null, "Start made additional data during a load");
 	}
 }

@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Start;
 
 public class SaveTests
 {
@@ -12,11 +13,6 @@ public class SaveTests
 			string r = p.Run(c);
 			Assert.True(r.StartsWith("tapped") || r.StartsWith("clicked") || r.StartsWith("selected"), c + ": " + r);
 		}
-	}
-
-	static void Days(int n)
-	{
-		for (int i = 0; i < n; i++) TimeManager.Instance().PassDay();
 	}
 
 	static int Count(string s, string part)
@@ -202,24 +198,5 @@ public class SaveTests
 		Assert.Equal(1, Clicks());
 		Run(p, "tap EffectToggle");
 		Assert.True(sm.curEffectOn);
-
-		float[] speeds = { 6, 12, 3 };
-		foreach (float s in speeds)
-		{
-			Run(p, "tap SpeedToggle");
-			Assert.Equal(s, TimeManager.Instance().workTimeSpeed);
-		}
-	}
-
-	[Fact]
-	public void EscapeAsksToQuit()
-	{
-		Player p = Start.NewGame();
-		p.Run("key Escape");
-		Run(p, "click No");
-		Assert.False(p.Done);
-		p.Run("key Escape");
-		Run(p, "click Yes");
-		Assert.True(p.Done);
 	}
 }

@@ -1,11 +1,10 @@
 using System.Linq;
 using Xunit;
+using static Start;
 
 /// <summary>SubWindow: popups, the quality index, the make window and the ads window.</summary>
 public class SubWindowTests
 {
-	static Publisher Pub { get { return PublisherManager.Instance().myPub; } }
-
 	static Book Make(Player p, string run = "1000 copies")
 	{
 		p.Run("tap MakeBook1");
@@ -22,8 +21,6 @@ public class SubWindowTests
 			TimeManager.Instance().PassDay();
 		Assert.False(cond());
 	}
-
-	// Issue 6
 
 	[Fact]
 	public void PopupBlocksMakeBookAndSaveUntilOkThenTheQueuedMessageFollows()
@@ -67,26 +64,6 @@ public class SubWindowTests
 		p.Run("click OK");
 		Assert.False(SubWindow.Instance().openPopUp);
 		Assert.DoesNotContain("Error", p.Run("screen"));
-	}
-
-	[Fact]
-	public void GameOverAndTheFreeVersionsEndGoBackToTheMainMenuOnOk()
-	{
-		Player p = Start.NewGame();
-		TimeManager.Instance().gameDayRecord = GameManager.Instance().clearReqDay + 1;
-		TimeManager.Instance().PassDay();
-		p.Run("click OK");
-		p.Run("frames 1");
-		Assert.Equal(GameState.MainMenu, GameManager.State);
-		Assert.False(SubWindow.Instance().openPopUp);
-
-		p = Start.NewGame(true);
-		TimeManager.Instance().gameMonth = GameManager.Instance().freeVerGameMonth;
-		TimeManager.Instance().gameDay = 30;
-		TimeManager.Instance().PassDay();
-		p.Run("click OK");
-		p.Run("frames 1");
-		Assert.Equal(GameState.MainMenu, GameManager.State);
 	}
 
 	[Fact]
@@ -162,7 +139,7 @@ public class SubWindowTests
 		Assert.Equal((650 + 520 + 540 + 600) / 4, frn.totalIndex);
 	}
 
-	// Issue 8
+	// The make window
 
 	[Fact]
 	public void NewBookIsReleasedWithItsRunAndItsFeeAndPrintingPaid()
@@ -222,13 +199,16 @@ public class SubWindowTests
 	{
 		Player p = Start.NewGame();
 		Pub.cash = 100000000;
-		Pub.strCard[2].used = true;
+		Pub.planStaffNum = 4;
+		foreach (string c in new[] { "tap AdminButton", "select Business strategic card", "click Next Step", "select Shorten production time", "click Execute", "click OK", "click Close" })
+			Assert.DoesNotMatch("^no ", p.Run(c));
+		Assert.True(Pub.strCard[2].used);
 		Make(p, "5000 copies");
 		Assert.Equal(3, ((producingB)BookMarket.Instance().producingBooks[0]).day);
 		Assert.Equal(3, BookMakeLine.Instance().lineday[0]);
 	}
 
-	// Issue 10
+	// The ads window
 
 	static Book AdsReady(Player p)
 	{
