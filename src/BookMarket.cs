@@ -127,14 +127,17 @@ public class BookMarket : MonoBehaviour
 		b.supplyRatio = pub.shareRatio;
 		b.contractFeeRemaining = b.contractFee;
 
+		// A level of 0 means unset and counts as level 1.
+		if (b.bookLevel == 0)
+			b.bookLevel = 1;
+
 		// Each level above 1 raises the base by levelAdj percent; with levelAdj 30 and bookLevel
 		// 3, miniAds 1 becomes 1 + 1*0.6 = 1.6.
 		b.minimumAds = miniAds + (miniAds * ((levelAdj * (b.bookLevel -1)) * 0.01f));
 		b.maxAdsIndex = maxAds + maxAds * ((levelAdj * (b.bookLevel -1)) * 0.01f);
 		b.naturalAdsLimit = natuAds + natuAds * ((levelAdj * (b.bookLevel -1)) * 0.01f);
 		b.nochanAds = nochangeAds + nochangeAds * ((levelAdj * (b.bookLevel - 1)) * 0.01f);
-		// A stage point of 0 means unset; it is filled from the level, so a book with level 0
-		// keeps 0 here.
+		// A stage point of 0 means unset; it is filled from the level.
 		if (b.stage2Point == 0)
 		    b.stage2Point = b.bookLevel * GameManager.Instance().genStage2Point;
 			
@@ -148,12 +151,7 @@ public class BookMarket : MonoBehaviour
 		else
 		    b.requiredFame = 0;
 
-		// Runs before bookLevel 0 is raised to 1, so a level-0 book gets limits scaled by -30
-		// percent, e.g. maxAds 500 gives 350.
 		b.adsIndex = b.startAdsIndex + b.minimumAds;
-
-		if (b.bookLevel == 0)
-			b.bookLevel = 1;
 
 		if (b.coverImage == null)
 			b.coverImage = generalCover;
@@ -251,7 +249,7 @@ public class BookMarket : MonoBehaviour
 						book.orderDaily = MarketOrders(book);
 					
 					StoreSales(book);
-					book.DailySalesBS[TimeManager.Instance().gameDayRecord] = book.orderDaily;
+					book.DailySalesBS[TimeManager.Instance().gameDayRecord] = book.salesVolDaily;
 
 					Debug.Log(book.Name + " 's received order's volume is " + book.orderDaily);
 					Debug.Log(book.Name + " 's bookstore's stock is " + book.storeStock);

@@ -211,7 +211,9 @@ public class ChartManager : MonoBehaviour {
 			chart.title = gmstr[0];
 			chart.subTitle = gmstr[2];
 			chart.chartData = msForChart;
-			chart.chartItems = new string[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10"};
+			// The items name the periods that periodPage shows, 11 to 20 on its second page.
+			chart.chartItems = new string[10];
+			for(int i = 0; i < 10; i++) chart.chartItems[i] = "" + (periodPage * 10 + i + 1);
 			chart.chartSubItems = bnForChart;
 			
 			
@@ -268,7 +270,9 @@ public class ChartManager : MonoBehaviour {
 			chart.title = gmstr[1];
 			chart.subTitle = gmstr[3];
 			chart.chartData = msForChart;
-			chart.chartItems = new string[] { "1", "2", "3", "4", "5", "6", "7", "8", "9", "10"};
+			// The items name the periods that periodPage shows, 11 to 20 on its second page.
+			chart.chartItems = new string[10];
+			for(int i = 0; i < 10; i++) chart.chartItems[i] = "" + (periodPage * 10 + i + 1);
 			chart.chartSubItems = bnForChart;
 			
 			
@@ -428,6 +432,7 @@ public class ChartManager : MonoBehaviour {
 		foreach(GameObject line in lines) {
 			Vector3 linePos = line.transform.position;
 			linePos = new Vector3(-40f, 20f, 0f);
+			line.transform.position = linePos;
 		}
 	}
 	
@@ -547,9 +552,9 @@ public class ChartManager : MonoBehaviour {
 				}
 			 }
 			 if(GUI.Button(new Rect(Screen.width*0.6f, Screen.height*0.77f, Screen.width*0.17f, Screen.width*0.1f), gmstr[10])) {
-				// Advancing is allowed while pageNum <= Count / 5. With 7 books, Count / 5 is 1,
-				// so page 2 can be reached and page 3 cannot.
-				if(pageNum <= pub.bookList.Count/5) {
+				// Advancing is allowed while books lie past this page. With 7 books, page 2 can be
+				// reached and page 3 cannot.
+				if(pageNum * 5 < pub.bookList.Count) {
 				 pageNum++;
 				 justRefresh = true;
 				 StartChart(curType, curPeriod);

@@ -388,9 +388,9 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 	// Update is called once per frame
 	void Update () {
 		// GetKey fires on every frame the key is held, so the quit popup is requested repeatedly
-		// while Escape stays down. The prompt text here is fixed and does not follow lang.
+		// while Escape stays down.
 		if(Input.GetKey(KeyCode.Escape)){
-			SubWindow.Instance().PopupMsgQuit("确认退出游戏吗？");
+			SubWindow.Instance().PopupMsgQuit(gmstr[8]);
 		}
 		
 		if(startMoneyAnimBool){
@@ -1079,11 +1079,11 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 		case 2:
 			PublisherManager.Instance().myPub.cash += rewardInt[num];
 			if( (int)lang == 0){ // kor
-				sub.PopupMsgFunc("총 판매량 "+ achieveInt[num]+"만권을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+"만원 증가했습니다.");				
+				sub.PopupMsgFunc("총 판매량 "+ achieveInt[num]+"만권을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+"원 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
-				sub.PopupMsgFunc("You achieved total sales volume of "+ achieveInt[num]  +" ten thousand! As reward, publisher's cash increased by "+ReturnSimpleStr(rewardInt[num])+"man won.");				
+				sub.PopupMsgFunc("You achieved total sales volume of "+ achieveInt[num]  +" ten thousand! As reward, publisher's cash increased by "+ReturnSimpleStr(rewardInt[num])+" won.");				
 			}else{ // chi
-				sub.PopupMsgFunc("你的总销售量达到"+ achieveInt[num] +"万! 现金增加 "+ReturnSimpleStr(rewardInt[num])+"万元");
+				sub.PopupMsgFunc("你的总销售量达到"+ achieveInt[num] +"万! 现金增加 "+ReturnSimpleStr(rewardInt[num])+"元");
 			}
 			break;
 		case 3:
@@ -1100,7 +1100,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			if( (int)lang == 0){ // kor
 				sub.PopupMsgFunc("매니아수 "+ achieveInt[num] +"명을 달성했습니다! 보상으로 출판사 명성치가 "+rewardInt[num]+" 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
-				sub.PopupMsgFunc("You achieved "+ achieveInt[num] +" mania number. As reward, publisher's fame increased by "+rewardInt[num]+" 증가했습니다.");				
+				sub.PopupMsgFunc("You achieved "+ achieveInt[num] +" mania number. As reward, publisher's fame increased by "+rewardInt[num]+".");				
 			}else{ // chi
 				sub.PopupMsgFunc("你获得了"+ achieveInt[num] +"个粉丝。奖励知名度"+rewardInt[num]+"点");
 			}
@@ -1108,11 +1108,11 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 		case 5:
 			PublisherManager.Instance().myPub.cash += rewardInt[num];
 			if( (int)lang == 0){ // kor
-				sub.PopupMsgFunc("매니아수 "+ achieveInt[num] + "명을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+ "만원 증가했습니다.");				
+				sub.PopupMsgFunc("매니아수 "+ achieveInt[num] + "명을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+ "원 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
-				sub.PopupMsgFunc("You achieved "+ achieveInt[num] +" mania number. As reward, publisher's cash increased by "+ReturnSimpleStr(rewardInt[num])+ " man won.");				
+				sub.PopupMsgFunc("You achieved "+ achieveInt[num] +" mania number. As reward, publisher's cash increased by "+ReturnSimpleStr(rewardInt[num])+ " won.");				
 			}else{ // chi
-				sub.PopupMsgFunc("你获得了"+ achieveInt[num] +"个粉丝。奖励现金"+ReturnSimpleStr(rewardInt[num])+"万元");
+				sub.PopupMsgFunc("你获得了"+ achieveInt[num] +"个粉丝。奖励现金"+ReturnSimpleStr(rewardInt[num])+"元");
 			}
 			break;
 		case 6:
@@ -1139,11 +1139,11 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 		case 8:
 			PublisherManager.Instance().myPub.cash += rewardInt[num];
 			if( (int)lang == 0){ // kor
-				sub.PopupMsgFunc("책 1권의 판매량 "+achieveInt[num]+"만권을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+"만원 증가했습니다.");				
+				sub.PopupMsgFunc("책 1권의 판매량 "+achieveInt[num]+"만권을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+"원 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
-				sub.PopupMsgFunc("You achieved 1 book's sales volume of "+achieveInt[num] +" ten thousand! As reward, publisher's cash increased by "+ReturnSimpleStr(rewardInt[num]) +" man won.");				
+				sub.PopupMsgFunc("You achieved 1 book's sales volume of "+achieveInt[num] +" ten thousand! As reward, publisher's cash increased by "+ReturnSimpleStr(rewardInt[num]) +" won.");				
 			}else{ // chi
-				sub.PopupMsgFunc("单本销量达到"+achieveInt[num]+"万! 奖励现金"+ReturnSimpleStr(rewardInt[num])+"万元");
+				sub.PopupMsgFunc("单本销量达到"+achieveInt[num]+"万! 奖励现金"+ReturnSimpleStr(rewardInt[num])+"元");
 			}
 			break;
 		case 9:
@@ -1178,11 +1178,11 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 		case 12:
 			PublisherManager.Instance().myPub.cash += rewardInt[num];
 			if( (int)lang == 0){ // kor
-				sub.PopupMsgFunc(""+achieveInt[num] +"일 내에 자산 1억원을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+"만원 증가했습니다.");				
+				sub.PopupMsgFunc(""+achieveInt[num] +"일 내에 자산 1억원을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+"원 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
-				sub.PopupMsgFunc("You achieved 1 eok won within "+achieveInt[num]+" days! As reward, publisher's cash increased by "+rewardInt[num]+" man won.");				
+				sub.PopupMsgFunc("You achieved 1 eok won within "+achieveInt[num]+" days! As reward, publisher's cash increased by "+ReturnSimpleStr(rewardInt[num])+" won.");				
 			}else{ // chi
-				sub.PopupMsgFunc("在 "+achieveInt[num]+" 天内盈利1亿元! 奖励现金"+rewardInt[num]+"万元");
+				sub.PopupMsgFunc("在 "+achieveInt[num]+" 天内盈利1亿元! 奖励现金"+ReturnSimpleStr(rewardInt[num])+"元");
 			}
 			break;
 		case 13:

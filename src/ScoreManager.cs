@@ -80,7 +80,7 @@ public class ScoreManager : MonoBehaviour {
 	{
 	}
 	/// <summary>
-	/// Throws KeyNotFoundException for a name never stored; nothing in this class adds entries.
+	/// Throws KeyNotFoundException for a name that SetHighScore has not stored.
 	/// </summary>
 	public int GetHighScore(string s)
 	{
@@ -88,11 +88,11 @@ public class ScoreManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only raises a stored value; the indexer read throws if the name has no entry yet.
+	/// Stores the first score for a name, then only raises it.
 	/// </summary>
 	public void SetHighScore(string s, int score)
 	{
-		if(HighScores[s] < score)
+		if(!HighScores.ContainsKey(s) || HighScores[s] < score)
 		{
 			HighScores[s] = score;
 		}

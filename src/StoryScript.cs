@@ -168,13 +168,13 @@ public class StoryScript : MonoBehaviour {
 			yield return new WaitForSeconds(letterPauseTime);
 		}
 		
+		onePartEnd =true;
 		yield return new WaitForSeconds(partInterval);
 
 		// Auto-advance happens only while the story is still active, so a skip made during the
 		// pause does not advance it again.
 		if (nowStory==true)
 		{
-			onePartEnd =true;
 			if((storyNum+1) == sStr.Length)
 			{
 				NextPart();

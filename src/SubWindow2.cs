@@ -577,9 +577,9 @@ public class SubWindow2 : MonoBehaviour {
             if (GUI.Button(new Rect(popWinRect3.width * 0.7f, popWinRect3.height * 0.9f, Screen.width * 0.15f, Screen.width * 0.1f), gmstr[20]))
             {
                 SoundManager.Instance().Play(SoundManager.Instance().simpleBtnEffect, false);
-                // Paging stops once pageNum passes Count/5. For example, with 12 books it can
-                // reach page 3, which shows books 10–11.
-                if (pageNum <= pub.bookList.Count / 5)
+                // Paging stops at the last page that holds a book. For example, with 12 books it
+                // can reach page 3, which shows books 10–11.
+                if (pageNum * 5 < pub.bookList.Count)
                 {
                     pageNum++;
                 }
@@ -754,6 +754,7 @@ public class SubWindow2 : MonoBehaviour {
             GUI.Label(new Rect(popWinRect3.width * 0.3f, popWinRect3.height * 0.24f, popWinRect3.width * 0.5f, popWinRect3.height * 0.1f), gmstr[30], labelStyle1);
             if (pub.bookList.Count < 8 + (pageNum2 - 1) * 8)
             {
+                temp1 = -1;
                 for (int i = (0 + (pageNum2 - 1) * 8); i < pub.bookList.Count; i++)
                 {
                     selOwnStr[i - ((pageNum2 - 1) * 8)] = pub.bookList[i].Name;
@@ -801,7 +802,7 @@ public class SubWindow2 : MonoBehaviour {
             if (GUI.Button(new Rect(popWinRect3.width * 0.6f, popWinRect3.height * 0.83f, Screen.width * 0.15f, Screen.width * 0.1f), gmstr[22]))
             {
                 SoundManager.Instance().Play(SoundManager.Instance().simpleBtnEffect, false);
-                if (pageNum2 <= pub.bookList.Count / 8)
+                if (pageNum2 * 8 < pub.bookList.Count)
                 {
                     pageNum2++;
                 }
@@ -1100,6 +1101,7 @@ public class SubWindow2 : MonoBehaviour {
                         // names from a previous page do not linger.
                         if (pub.bookList.Count < 8 + ((pageNum2 - 1) * 8))
                         {
+                            temp1 = -1;
                             for (int i = (0 + ((pageNum2 - 1) * 8)); i < pub.bookList.Count; i++)
                             {
                                 selOwnStr[i - ((pageNum2 - 1) * 8)] = pub.bookList[i].Name + "\n" + gmstr[44]+" : " + pub.bookList[i].price + "   " + gmstr[45] + " : " + pub.bookList[i].supplyRatio;
@@ -1134,7 +1136,7 @@ public class SubWindow2 : MonoBehaviour {
                         if (GUI.Button(new Rect(popWinRect2.width * 0.6f, popWinRect2.height * 0.75f, Screen.width * 0.15f, Screen.width * 0.1f), gmstr[22]))
                         {
                             SoundManager.Instance().Play(SoundManager.Instance().simpleBtnEffect, false);
-                            if (pageNum2 <= pub.bookList.Count / 8)
+                            if (pageNum2 * 8 < pub.bookList.Count)
                             {
                                 pageNum2++;
                             }

@@ -85,8 +85,7 @@ public class BirthdayInfo {
 	public System.DateTime Birthday { get; set; }
 	
 	public int Age {
-		// Elapsed ticks become a date counted from year 1, so 9 years 11 months lands in year 10
-		// and Age is 9.
-		get { return new System.DateTime(System.DateTime.Now.Subtract(Birthday).Ticks).Year - 1;}
+		// Whole years since Birthday: 9 years 11 months gives 9.
+		get { System.DateTime now = System.DateTime.Now; int age = now.Year - Birthday.Year; return Birthday.AddYears(age) > now ? age - 1 : age;}
 	}
 }

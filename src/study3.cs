@@ -17,17 +17,19 @@ public class study3 : MonoBehaviour
 
 	GUI.WindowFunction windows;
 	/// <summary>
-	/// Sized as fractions of the screen once, when the component is created; later resizes do not
-	/// change them.
+	/// Sized as fractions of the screen once, at Start (the engine allows no screen query in a field
+	/// initializer); later resizes do not change them.
 	/// </summary>
-	private Rect popWinRect1 = new Rect (Screen.width*0.02f, Screen.height*0.3f, Screen.width*0.8f, Screen.height*0.5f);  
-	private Rect popupWinRect = new Rect (Screen.width*0.3f, Screen.height*0.35f, Screen.width*0.4f, Screen.height*0.4f);
+	private Rect popWinRect1;
+	private Rect popupWinRect;
 
 	public bool open1 = false;
 	public bool open2 = false;
 
 	// Use this for initialization
 	void Start () {
+		popWinRect1 = new Rect (Screen.width*0.02f, Screen.height*0.3f, Screen.width*0.8f, Screen.height*0.5f);  
+		popupWinRect = new Rect (Screen.width*0.3f, Screen.height*0.35f, Screen.width*0.4f, Screen.height*0.4f);
 	}
 	
 	// Update is called once per frame

@@ -177,6 +177,7 @@ public class ClockTests
 		Assert.True(b.firstOrder);
 		Assert.True(b.orderDaily >= 100);
 		Assert.Equal(0, b.salesVolDaily);
+		Assert.Equal(0, b.DailySalesBS[Tm.gameDayRecord]);
 		Assert.Equal(3 * b.orderDaily, b.pubRecOrder);
 		Assert.Contains(b.pubRecOrder + " copies orders are received", Msgs);
 		bool shook = false;
