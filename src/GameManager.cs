@@ -335,18 +335,18 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 	/// entries. An unlisted Language value leaves gmstr unchanged.
 	/// </summary>
 	public void SetLang(){
-		switch((int)lang){
-		case (int)Language.Korean: // 0 
+		switch(lang){
+		case Language.Korean:
 			for(int i=0;i<gmKor.Length;i++){
 				gmstr[i] = gmKor[i];
 			}
 			break;
-		case (int)Language.English:
+		case Language.English:
 			for(int i=0;i<gmEng.Length;i++){
 				gmstr[i] = gmEng[i];
 			}
 			break;
-		case (int)Language.Chinese:
+		case Language.Chinese:
 			for(int i=0;i<gmChi.Length;i++){
 				gmstr[i] = gmChi[i];
 			}
@@ -1058,7 +1058,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 		switch(num){
 		case 0:
 			PublisherManager.Instance().myPub.Fame += rewardInt[num];
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("총 판매량 "+ achieveInt[num]+"만권을 달성했습니다! 보상으로 출판사 명성치가 "+rewardInt[num]+" 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved total sales volume of "+ achieveInt[num] + " ten thousand! As reward, publisher's fame increased by " + rewardInt[num]+".");				
@@ -1068,7 +1068,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			break;
 		case 1:
 			PublisherManager.Instance().myPub.staffLimit += rewardInt[num];
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("총 판매량 "+ achieveInt[num]+"만권을 달성했습니다! 보상으로 최대고용가능 직원수가 "+rewardInt[num]+" 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved total sales volume of "+ achieveInt[num]+" ten thousand! As reward, publisher's staff limit increased by "+rewardInt[num] +".");				
@@ -1078,7 +1078,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			break;
 		case 2:
 			PublisherManager.Instance().myPub.cash += rewardInt[num];
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("총 판매량 "+ achieveInt[num]+"만권을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+"원 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved total sales volume of "+ achieveInt[num]  +" ten thousand! As reward, publisher's cash increased by "+ReturnSimpleStr(rewardInt[num])+" won.");				
@@ -1087,7 +1087,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			}
 			break;
 		case 3:
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("총 판매량 "+ achieveInt[num]+"만권을 달성했습니다! 보상으로 트로피 배지를 획득했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved total sales volume of "+ achieveInt[num]+" ten thousand! As reward, you earned trophy badge.");				
@@ -1097,7 +1097,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			break;
 		case 4:
 			PublisherManager.Instance().myPub.Fame += rewardInt[num];
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("매니아수 "+ achieveInt[num] +"명을 달성했습니다! 보상으로 출판사 명성치가 "+rewardInt[num]+" 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved "+ achieveInt[num] +" mania number. As reward, publisher's fame increased by "+rewardInt[num]+".");				
@@ -1107,7 +1107,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			break;
 		case 5:
 			PublisherManager.Instance().myPub.cash += rewardInt[num];
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("매니아수 "+ achieveInt[num] + "명을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+ "원 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved "+ achieveInt[num] +" mania number. As reward, publisher's cash increased by "+ReturnSimpleStr(rewardInt[num])+ " won.");				
@@ -1119,7 +1119,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			for (int i =0; i<PublisherManager.Instance().myPub.bookList.Count; i++){
 				PublisherManager.Instance().myPub.bookList[i].adsIndex += rewardInt[num];
 			}
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("매니아수 "+achieveInt[num]+"명을 달성했습니다! 보상으로 모든 책의 광고지수가 "+rewardInt[num]+" 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved "+ achieveInt[num] +" mania number. As reward, all book's ads index increased by "+rewardInt[num]+".");				
@@ -1128,7 +1128,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			}
 			break;
 		case 7:
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("매니아수 "+achieveInt[num]+"명을 달성했습니다! 보상으로 매니아 배지를 획득했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved "+achieveInt[num]+" mania number. As reward, you earned mania badge.");				
@@ -1138,7 +1138,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			break;
 		case 8:
 			PublisherManager.Instance().myPub.cash += rewardInt[num];
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("책 1권의 판매량 "+achieveInt[num]+"만권을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+"원 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved 1 book's sales volume of "+achieveInt[num] +" ten thousand! As reward, publisher's cash increased by "+ReturnSimpleStr(rewardInt[num]) +" won.");				
@@ -1148,7 +1148,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			break;
 		case 9:
 			PublisherManager.Instance().myPub.mania += rewardInt[num];
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("책 1권의 판매량 "+achieveInt[num] +"만권을 달성했습니다! 보상으로 매니아수가 "+rewardInt[num] + "명 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved 1 book's sales volume of "+achieveInt[num]+" ten thousand! As reward, publisher's mania increased by "+rewardInt[num]+".");				
@@ -1158,7 +1158,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			break;
 		case 10:
 			PublisherManager.Instance().myPub.Fame += rewardInt[num];
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("책 1권의 판매량 "+achieveInt[num] +"만권을 달성했습니다! 보상으로 출판사 명성치가 "+rewardInt[num]+" 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved 1 book's sales volume of "+achieveInt[num]+" ten thousand! As reward, publisher's fame increased by "+rewardInt[num]+".");				
@@ -1167,7 +1167,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			}
 			break;
 		case 11:
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc("책 1권의 판매량 "+achieveInt[num]+"만권을 달성했습니다! 보상으로 스타 배지를 획득했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved 1 book's sales volume of "+achieveInt[num]+" ten thousand! As reward, you earned star badge.");				
@@ -1177,7 +1177,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			break;
 		case 12:
 			PublisherManager.Instance().myPub.cash += rewardInt[num];
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc(""+achieveInt[num] +"일 내에 자산 1억원을 달성했습니다! 보상으로 자산이 "+ReturnSimpleStr(rewardInt[num])+"원 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved 1 eok won within "+achieveInt[num]+" days! As reward, publisher's cash increased by "+ReturnSimpleStr(rewardInt[num])+" won.");				
@@ -1189,7 +1189,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			for (int i =0; i<PublisherManager.Instance().myPub.bookList.Count; i++){
 				PublisherManager.Instance().myPub.bookList[i].adsIndex += rewardInt[num];
 			}
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc(""+achieveInt[num]+"일 내에 자산 10억원을 달성했습니다! 보상으로 모든 책의 광고지수가 "+rewardInt[num]+" 증가했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved 10 eok won within "+achieveInt[num]+" days! As reward, publisher's all book's ads index increased by "+rewardInt[num]+".");				
@@ -1198,7 +1198,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 			}
 			break;
 		case 14:
-			if( (int)lang == 0){ // kor
+			if(lang == Language.Korean){ // kor
 				sub.PopupMsgFunc(""+achieveInt[num]+"일 내에 자산 100억원을 달성했습니다! 보상으로 정복자 배지를 획득했습니다.");				
 			}else if(lang == Language.English){ // eng
 				sub.PopupMsgFunc("You achieved 100 eok won within "+achieveInt[num]+" days! As reward, you earned conqueror badge.");
