@@ -299,8 +299,8 @@ public class TimeManager : MonoBehaviour {
 						// reprint that only adds stock.
 						if(prdB.howmany==0)
 						{
-							prdB.book.startOrder=(int)(((float)PublisherManager.Instance().myPub.mania*1f
-							+(float)PublisherManager.Instance().myPub.Fame*0.4f));
+							prdB.book.startOrder=(int)((PublisherManager.Instance().myPub.mania*1f
+							+PublisherManager.Instance().myPub.Fame*0.4f));
 							BookMarket.Instance().BookSetting(prdB.book);
 							if(prdB.book.price==0)
 							{
@@ -1045,22 +1045,22 @@ public class TimeManager : MonoBehaviour {
 				}
 
 
-				b.WeeklySalesBS[(int)gameWeekRecord]=b.DailySalesBS[(int)gameWeekRecord*7-6]
-				+b.DailySalesBS[(int)gameWeekRecord*7-5]
-				+b.DailySalesBS[(int)gameWeekRecord*7-4]
-				+b.DailySalesBS[(int)gameWeekRecord*7-3]
-				+b.DailySalesBS[(int)gameWeekRecord*7-2]
-				+b.DailySalesBS[(int)gameWeekRecord*7-1]
-				+b.DailySalesBS[(int)gameWeekRecord*7];
-				Debug.Log(b.Name+"'s weekly sales is "+b.WeeklySalesBS[(int)gameWeekRecord]);
+				b.WeeklySalesBS[gameWeekRecord]=b.DailySalesBS[gameWeekRecord*7-6]
+				+b.DailySalesBS[gameWeekRecord*7-5]
+				+b.DailySalesBS[gameWeekRecord*7-4]
+				+b.DailySalesBS[gameWeekRecord*7-3]
+				+b.DailySalesBS[gameWeekRecord*7-2]
+				+b.DailySalesBS[gameWeekRecord*7-1]
+				+b.DailySalesBS[gameWeekRecord*7];
+				Debug.Log(b.Name+"'s weekly sales is "+b.WeeklySalesBS[gameWeekRecord]);
 
-				b.WeeklySales[(int)gameWeekRecord]=b.DailySales[(int)gameWeekRecord*7-6]
-				+b.DailySales[(int)gameWeekRecord*7-5]
-				+b.DailySales[(int)gameWeekRecord*7-4]
-				+b.DailySales[(int)gameWeekRecord*7-3]
-				+b.DailySales[(int)gameWeekRecord*7-2]
-				+b.DailySales[(int)gameWeekRecord*7-1]
-				+b.DailySales[(int)gameWeekRecord*7];
+				b.WeeklySales[gameWeekRecord]=b.DailySales[gameWeekRecord*7-6]
+				+b.DailySales[gameWeekRecord*7-5]
+				+b.DailySales[gameWeekRecord*7-4]
+				+b.DailySales[gameWeekRecord*7-3]
+				+b.DailySales[gameWeekRecord*7-2]
+				+b.DailySales[gameWeekRecord*7-1]
+				+b.DailySales[gameWeekRecord*7];
 			}
 		}
 		gameWeek++;
