@@ -102,13 +102,13 @@ public class BookMakeLine : MonoBehaviour
 	public bool line4bought;
 	public bool line5bought;
 	
-	private bool tempBool;
-	private bool tempBool2;
-	private int tempInt;
-	private int tempInt3;
-	private int tempInt2;
-	private int tempInt4;
-	private int tempInt5;
+	private bool btnsDeactivated;
+	private bool btnsActivated;
+	private int line1Frame;
+	private int line3Frame;
+	private int line2Frame;
+	private int line4Frame;
+	private int line5Frame;
 	
 	private void Awake()
 	{
@@ -517,18 +517,18 @@ public class BookMakeLine : MonoBehaviour
         		
         	bm5icon.SetTexture(seltex5);
         }
-        // tempBool and tempBool2 latch each side of the pause edge, so DeactAllBtn and ActAllBtn
-        // run once per change of stopGame instead of every frame.
-        if(TimeManager.Instance().stopGame && !tempBool)
+        // btnsDeactivated and btnsActivated latch each side of the pause edge, so DeactAllBtn and
+        // ActAllBtn run once per change of stopGame instead of every frame.
+        if(TimeManager.Instance().stopGame && !btnsDeactivated)
         {
-        	tempBool = true;
-        	tempBool2 = false;
+        	btnsDeactivated = true;
+        	btnsActivated = false;
         	DeactAllBtn();
         }
-        if(!TimeManager.Instance().stopGame && !tempBool2)
+        if(!TimeManager.Instance().stopGame && !btnsActivated)
         {
-        	tempBool2 = true;
-        	tempBool = false;
+        	btnsActivated = true;
+        	btnsDeactivated = false;
         	ActAllBtn();
         }
     }
@@ -536,213 +536,213 @@ public class BookMakeLine : MonoBehaviour
     public void ChangeTex()
     {
     	// Steps the line-1 animation through bm1stage..bm9stage and wraps back to 0 after the
-    	// ninth frame. Any tempInt value outside 0..8 matches no case and stops the animation.
+    	// ninth frame. Any line1Frame value outside 0..8 matches no case and stops the animation.
     	// ChangeTex2..5 do the same for the other lines with their own counters.
-    	switch (tempInt)
+    	switch (line1Frame)
     	{
     		case 0:
     			seltex = bm1stage;
-    			tempInt++;
+    			line1Frame++;
     			break;
     		case 1:
     			seltex = bm2stage;
-    			tempInt++;
+    			line1Frame++;
     			break;
     		case 2:
     			seltex = bm3stage;
-    			tempInt++;
+    			line1Frame++;
     			break;
     		case 3:
     			seltex = bm4stage;
-    			tempInt++;
+    			line1Frame++;
     			break;
     		case 4:
     			seltex = bm5stage;
-    			tempInt++;
+    			line1Frame++;
     			break;
     		case 5:
     			seltex = bm6stage;
-    			tempInt++;
+    			line1Frame++;
     			break;
     		case 6:
     			seltex = bm7stage;
-    			tempInt++;
+    			line1Frame++;
     			break;
     		case 7:
     			seltex = bm8stage;
-    			tempInt++;
+    			line1Frame++;
     			break;
     		case 8:
     			seltex = bm9stage;
-    			tempInt = 0;
+    			line1Frame = 0;
     			break;
     	}
     }
     public void ChangeTex2()
     {
-    	switch (tempInt2)
+    	switch (line2Frame)
     	{
     		case 0:
     			seltex2 = bm1stage;
-    			tempInt2++;
+    			line2Frame++;
     			break;
     		case 1:
     			seltex2 = bm2stage;
-    			tempInt2++;
+    			line2Frame++;
     			break;
     		case 2:
     			seltex2 = bm3stage;
-    			tempInt2++;
+    			line2Frame++;
     			break;
     		case 3:
     			seltex2 = bm4stage;
-    			tempInt2++;
+    			line2Frame++;
     			break;
     		case 4:
     			seltex2 = bm5stage;
-    			tempInt2++;
+    			line2Frame++;
     			break;
     		case 5:
     			seltex2 = bm6stage;
-    			tempInt2++;
+    			line2Frame++;
     			break;
     		case 6:
     			seltex2 = bm7stage;
-    			tempInt2++;
+    			line2Frame++;
     			break;
     		case 7:
     			seltex2 = bm8stage;
-    			tempInt2++;
+    			line2Frame++;
     			break;
     		case 8:
     			seltex2 = bm9stage;
-    			tempInt2 = 0;
+    			line2Frame = 0;
     			break;
     	}
     }    
     public void ChangeTex3()
     {
-    	switch (tempInt3)
+    	switch (line3Frame)
     	{
     		case 0:
     			seltex3 = bm1stage;
-    			tempInt3++;
+    			line3Frame++;
     			break;
     		case 1:
     			seltex3 = bm2stage;
-    			tempInt3++;
+    			line3Frame++;
     			break;
     		case 2:
     			seltex3 = bm3stage;
-    			tempInt3++;
+    			line3Frame++;
     			break;
     		case 3:
     			seltex3 = bm4stage;
-    			tempInt3++;
+    			line3Frame++;
     			break;
     		case 4:
     			seltex3 = bm5stage;
-    			tempInt3++;
+    			line3Frame++;
     			break;
     		case 5:
     			seltex3 = bm6stage;
-    			tempInt3++;
+    			line3Frame++;
     			break;
     		case 6:
     			seltex3 = bm7stage;
-    			tempInt3++;
+    			line3Frame++;
     			break;
     		case 7:
     			seltex3 = bm8stage;
-    			tempInt3++;
+    			line3Frame++;
     			break;
     		case 8:
     			seltex3 = bm9stage;
-    			tempInt3 = 0;
+    			line3Frame = 0;
     			break;
     	}
     }    
     public void ChangeTex4()
     {
-    	switch (tempInt4)
+    	switch (line4Frame)
     	{
     		case 0:
     			seltex4 = bm1stage;
-    			tempInt4++;
+    			line4Frame++;
     			break;
     		case 1:
     			seltex4 = bm2stage;
-    			tempInt4++;
+    			line4Frame++;
     			break;
     		case 2:
     			seltex4 = bm3stage;
-    			tempInt4++;
+    			line4Frame++;
     			break;
     		case 3:
     			seltex4 = bm4stage;
-    			tempInt4++;
+    			line4Frame++;
     			break;
     		case 4:
     			seltex4 = bm5stage;
-    			tempInt4++;
+    			line4Frame++;
     			break;
     		case 5:
     			seltex4 = bm6stage;
-    			tempInt4++;
+    			line4Frame++;
     			break;
     		case 6:
     			seltex4 = bm7stage;
-    			tempInt4++;
+    			line4Frame++;
     			break;
     		case 7:
     			seltex4 = bm8stage;
-    			tempInt4++;
+    			line4Frame++;
     			break;
     		case 8:
     			seltex4 = bm9stage;
-    			tempInt4 = 0;
+    			line4Frame = 0;
     			break;
     	}
     }
     public void ChangeTex5()
     {
-    	switch (tempInt5)
+    	switch (line5Frame)
     	{
     		case 0:
     			seltex5 = bm1stage;
-    			tempInt5++;
+    			line5Frame++;
     			break;
     		case 1:
     			seltex5 = bm2stage;
-    			tempInt5++;
+    			line5Frame++;
     			break;
     		case 2:
     			seltex5 = bm3stage;
-    			tempInt5++;
+    			line5Frame++;
     			break;
     		case 3:
     			seltex5 = bm4stage;
-    			tempInt5++;
+    			line5Frame++;
     			break;
     		case 4:
     			seltex5 = bm5stage;
-    			tempInt5++;
+    			line5Frame++;
     			break;
     		case 5:
     			seltex5 = bm6stage;
-    			tempInt5++;
+    			line5Frame++;
     			break;
     		case 6:
     			seltex5 = bm7stage;
-    			tempInt5++;
+    			line5Frame++;
     			break;
     		case 7:
     			seltex5 = bm8stage;
-    			tempInt5++;
+    			line5Frame++;
     			break;
     		case 8:
     			seltex5 = bm9stage;
-    			tempInt5 = 0;
+    			line5Frame = 0;
     			break;
     	}
     }
