@@ -44,11 +44,11 @@ public class BookMarket : MonoBehaviour
 	public List<Book> dailyOrderBooks = new List<Book> ();
 	private int dailyOrderNum = 0;
 	private int dailyOrderSort = 0;
-	private int bar3 = 0;
-	private int bar4 = 0;
-	private int bar1 = 0;
+	private int fameBar = 0;
+	private int authorFameBar = 0;
+	private int maniaBar = 0;
 	private int bar2 = 0;
-	private int cnum1 = 0;
+	private int maniaTrials = 0;
 	private int cnum2 = 0;
 	private float contentNum = 0.8f;
 	private Author auth;
@@ -340,14 +340,14 @@ public class BookMarket : MonoBehaviour
 	{
 		if (PublisherManager.Instance().myPub.Fame <= 1000)
 		{
-			bar3 += b.salesVolDaily;
+			fameBar += b.salesVolDaily;
 
 			// Progress bars are shared by all books, so sales from several books add toward the
 			// same point; leftover below 1000 carries over.
-			while (bar3 > 1000)
+			while (fameBar > 1000)
 			{
 					pub.Fame += 1;
-					bar3 -= 1000;
+					fameBar -= 1000;
 			}
 		}
 		
@@ -357,12 +357,12 @@ public class BookMarket : MonoBehaviour
 			// random name earns no author fame.
 			if (b.authorStr == auth.Name && auth.Fame <= 1000)
 			{
-				bar4 += b.salesVolDaily;
+				authorFameBar += b.salesVolDaily;
 				
-				while (bar4 > 300)
+				while (authorFameBar > 300)
 				{
 					auth.Fame += 1;
-					bar4 -= 300;
+					authorFameBar -= 300;
 				}
 			}
 		}
@@ -370,15 +370,15 @@ public class BookMarket : MonoBehaviour
 	
 	public void CheckMania(Book b)
 	{
-		bar1 += b.salesVolDaily;
+		maniaBar += b.salesVolDaily;
 
-		while (bar1 > 100)
+		while (maniaBar > 100)
 		{
-			cnum1++;
-			bar1 -= 100;
+			maniaTrials++;
+			maniaBar -= 100;
 		}
 
-		while (cnum1 > 0)
+		while (maniaTrials > 0)
 		{
 			int rand = UnityEngine.Random.Range(0, 100);
 			// With averageBookIndex 500 the base is 80, so about 19 in 100 per hundred copies gain
@@ -395,7 +395,7 @@ public class BookMarket : MonoBehaviour
 				PublisherManager.Instance().myPub.mania += 1;
 			}
 			
-			cnum1--;
+			maniaTrials--;
 		}
 	}
 
