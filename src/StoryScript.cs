@@ -14,7 +14,7 @@ public class StoryScript : MonoBehaviour {
 	bool partbool;
 	byte storyNum;
 	string storyLabel;
-	bool sbool;
+	bool showStory;
 
 	bool onePartEnd;
 
@@ -23,7 +23,7 @@ public class StoryScript : MonoBehaviour {
 	public GameObject skipButton;
 	public GameObject[] storyPanels;
 
-	bool type2;
+	bool instantMode;
 
 	public static bool nowStory;
 
@@ -115,7 +115,7 @@ public class StoryScript : MonoBehaviour {
 			storyStyle1.fontSize=GameManager.Instance().storyFontSize;
 			
 		}
-		if(sbool)
+		if(showStory)
 		{
 			if (GUI.Button (new Rect (storyRect.x + storyRect.width/2 - 60, storyRect.y - 80, Screen.width * 0.15f , Screen.width * 0.1f), "넘기기"))
 			{
@@ -130,7 +130,7 @@ public class StoryScript : MonoBehaviour {
 			GUI.EndGroup();
 
 			// In typing mode "다음" is disabled until the current part has finished typing.
-			if(!type2)
+			if(!instantMode)
 			{
 				if(onePartEnd)
 				{
@@ -160,7 +160,7 @@ public class StoryScript : MonoBehaviour {
 	/// </summary>
 	public IEnumerator StartStory()
 	{
-		sbool = true;
+		showStory = true;
 		onePartEnd = false;
 		for( int i = 0; i < sStr[storyNum].Length; i++ )
 		{
@@ -187,7 +187,7 @@ public class StoryScript : MonoBehaviour {
 
 	public void NextStory()
 	{
-		if(!type2)
+		if(!instantMode)
 		{
 			// StopCoroutine by name only stops coroutines started by name, so StartStory is always
 			// started with a string.
@@ -212,10 +212,10 @@ public class StoryScript : MonoBehaviour {
 	
 	public void StartStory2()
 	{
-		sbool= true;
+		showStory= true;
 		nowStory =true;
 		storyLabel=sStr[storyNum];
-		type2= true;
+		instantMode= true;
 	}
 
 	/// <summary>
@@ -304,7 +304,7 @@ public class StoryScript : MonoBehaviour {
 
 		onePartEnd = false;
 		
-		sbool = false;
+		showStory = false;
 		nowStory = false;
 		if(GameManager.Instance().lang == Language.Korean)
 		{
