@@ -359,8 +359,8 @@ public class Classes : MonoBehaviour {
 	{
 		if (instance == null)
 		{
-			GameObject GO = new GameObject("Classes");
-			GO.AddComponent<Classes>();
+			GameObject go = new GameObject("Classes");
+			go.AddComponent<Classes>();
 		}
 		return instance;
 	}

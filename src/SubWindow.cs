@@ -81,8 +81,8 @@ public class SubWindow : MonoBehaviour {
     {
         if (instance == null)
         {
-            GameObject subocan = new GameObject("SubWindow");
-            subocan.AddComponent<SubWindow>();
+            GameObject go = new GameObject("SubWindow");
+            go.AddComponent<SubWindow>();
         }
         return instance;
     }

@@ -96,7 +96,7 @@ public class SubWindow2 : MonoBehaviour {
     private int changedPrice;
     private int selectedRatio;
     private int chosenOwnBook;
-    private int temp1;
+    private int lastSlot;
     private int pageNum2 = 1;
     private int staffStep = 1;
     private string[] staffStr = new string[] { "편집 업무- 책 제작라인 1개증가\n한달에 1권 편집가능", "디자인 업무- 1명당 한달에 1권 디자인 가능\n명성치 증가율 5%상승", "관리 업무- 1명당 5종까지 서점주문 자동처리\n매니아 증가율 10%상승", "마케팅 업무- 1명당 한달에 1권까지 광고가능", "경영기획 업무- 1명당 경영 전략카드 선택지가 2씩\n늘어나고 기획메뉴 증가" };
@@ -153,8 +153,8 @@ public class SubWindow2 : MonoBehaviour {
     {
         if (instance == null)
         {
-            GameObject subocan = new GameObject("SubWindow2");
-            subocan.AddComponent<SubWindow2>();
+            GameObject go = new GameObject("SubWindow2");
+            go.AddComponent<SubWindow2>();
         }
         return instance;
     }
@@ -754,16 +754,16 @@ public class SubWindow2 : MonoBehaviour {
             GUI.Label(new Rect(popWinRect3.width * 0.3f, popWinRect3.height * 0.24f, popWinRect3.width * 0.5f, popWinRect3.height * 0.1f), gmstr[30], labelStyle1);
             if (pub.bookList.Count < 8 + (pageNum2 - 1) * 8)
             {
-                temp1 = -1;
+                lastSlot = -1;
                 for (int i = (0 + (pageNum2 - 1) * 8); i < pub.bookList.Count; i++)
                 {
                     selOwnStr[i - ((pageNum2 - 1) * 8)] = pub.bookList[i].Name;
                     if (i == pub.bookList.Count - 1)
                     {
-                        temp1 = (i - ((pageNum2 - 1) * 8));
+                        lastSlot = (i - ((pageNum2 - 1) * 8));
                     }
                 }
-                for (int j = temp1 + 1; j < 8; j++)
+                for (int j = lastSlot + 1; j < 8; j++)
                 {
                     selOwnStr[j] = "";
                 }
@@ -1096,21 +1096,21 @@ public class SubWindow2 : MonoBehaviour {
                             adminStep2 = 5;
                         }
 
-                        // The list holds 8 books per page, two columns. On the last page, temp1
+                        // The list holds 8 books per page, two columns. On the last page, lastSlot
                         // keeps the slot of the final book and the remaining slots are blanked, so
                         // names from a previous page do not linger.
                         if (pub.bookList.Count < 8 + ((pageNum2 - 1) * 8))
                         {
-                            temp1 = -1;
+                            lastSlot = -1;
                             for (int i = (0 + ((pageNum2 - 1) * 8)); i < pub.bookList.Count; i++)
                             {
                                 selOwnStr[i - ((pageNum2 - 1) * 8)] = pub.bookList[i].Name + "\n" + gmstr[44]+" : " + pub.bookList[i].price + "   " + gmstr[45] + " : " + pub.bookList[i].supplyRatio;
                                 if (i == pub.bookList.Count - 1)
                                 {
-                                    temp1 = i - ((pageNum2 - 1) * 8);
+                                    lastSlot = i - ((pageNum2 - 1) * 8);
                                 }
                             }
-                            for (int i = temp1 + 1; i < 8; i++)
+                            for (int i = lastSlot + 1; i < 8; i++)
                             {
                                 selOwnStr[i] = "";
                             }
@@ -2092,11 +2092,11 @@ public class SubWindow2 : MonoBehaviour {
             case 1:
                 // effectAmount is truncated to int before multiplying, so a value like 1.5 acts as
                 // 1.
-                float ftemp = pub.strCard[1].effectAmount;
-                pub.totalEditorCur *= (int)ftemp;
-                pub.totalDesignCur *= (int)ftemp;
-                pub.totalAdminCur *= (int)ftemp;
-                pub.totalSalesCur *= (int)ftemp;
+                float multiplier = pub.strCard[1].effectAmount;
+                pub.totalEditorCur *= (int)multiplier;
+                pub.totalDesignCur *= (int)multiplier;
+                pub.totalAdminCur *= (int)multiplier;
+                pub.totalSalesCur *= (int)multiplier;
                 break;
             // This card does nothing here. Its effect has to come from code that reads
             // pub.strCard[2].
