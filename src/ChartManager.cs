@@ -430,9 +430,7 @@ public class ChartManager : MonoBehaviour {
 	public void adjustLinePos() {
 		GameObject[] lines = GameObject.FindGameObjectsWithTag("Line");
 		foreach(GameObject line in lines) {
-			Vector3 linePos = line.transform.position;
-			linePos = new Vector3(-40f, 20f, 0f);
-			line.transform.position = linePos;
+			line.transform.position = new Vector3(-40f, 20f, 0f);
 		}
 	}
 	
@@ -511,20 +509,20 @@ public class ChartManager : MonoBehaviour {
 	}
 	
 	
-	private int some;
+	private int defaultPage;
 	private string dayStr;
 	private string showPeriod;
 	
 	/// <summary>
 	/// Jumps to the period page holding the current game day. Day 25 gives page 25 / 10 = 2, shown
-	/// as "21 ~ 30" plus the day label. Only "day" sets some; any other period reuses the previous
-	/// value.
+	/// as "21 ~ 30" plus the day label. Only "day" sets defaultPage; any other period reuses the
+	/// previous value.
 	/// </summary>
 	public void SetDefaultPeriod(string period) {
 	 	switch(period) {
-		  	case "day": some = TimeManager.Instance().gameDayRecord / 10;break;
+		  	case "day": defaultPage = TimeManager.Instance().gameDayRecord / 10;break;
 		}
-		periodPage = some;
+		periodPage = defaultPage;
 		Debug.Log("periodPage is " + periodPage);
 		dayStr = gmstr[4];
 		showPeriod = ""+(periodPage*10+1)+" ~ "+((periodPage+1)*10)+""+dayStr;
