@@ -153,8 +153,8 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 	public GUITexture moneyIcon;
 	Rect moneySize = new Rect(-61f, -29f, 110f, 110f);
 	Color moneyC = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-	float y = 0;
-	float b = 0.5f;
+	float mIconRise = 0;
+	float mIconAlpha = 0.5f;
 	public bool startMoneyAnimBool;
 	
 	public bool gameCleared;
@@ -642,8 +642,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 	
 	// resize long int money measurement into easy Hangul reading
 	public string ReturnAllStr(int amt){
-		long tmpAmt = amt;
-		return ReturnAllStr(tmpAmt);
+		return ReturnAllStr((long)amt);
 	}
 	/// <summary>
 	/// These fields are shared by every call to ReturnAllStr, so the method is not reentrant. The
@@ -690,12 +689,10 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 	public string ReturnSimpleStr(float amt){
 		// The cast to long truncates toward zero, so a fractional amount loses its decimals before
 		// formatting.
-		long tmpAmt = (long) amt;		
-		return ReturnSimpleStr(tmpAmt);
+		return ReturnSimpleStr((long)amt);
 	}
 	public string ReturnSimpleStr(int amt){
-		long tmpAmt = amt;		
-		return ReturnSimpleStr(tmpAmt);
+		return ReturnSimpleStr((long)amt);
 	}
 	/// <summary>
 	/// Approximate form of the same split, with everything below 만 dropped. Example: 2,345,678,901
@@ -730,15 +727,15 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 		}
 		return returnStr;
 	}
-	string tStr;
-	string tStr2;
+	string cashStr;
+	string monthlyCostStr;
 	public void UpdateEzStatus(){
 		// Runs every Playing frame and rebuilds every status string each time. The cash string is
 		// also written back to the publisher's cashStr.
-		tStr = ReturnSimpleStr(PublisherManager.Instance().myPub.cash);
-		tStr2 = ReturnSimpleStr(PublisherManager.Instance().myPub.monthlyCost);
-		PublisherManager.Instance().myPub.cashStr = tStr;
-		cashText.Text = tStr;
+		cashStr = ReturnSimpleStr(PublisherManager.Instance().myPub.cash);
+		monthlyCostStr = ReturnSimpleStr(PublisherManager.Instance().myPub.monthlyCost);
+		PublisherManager.Instance().myPub.cashStr = cashStr;
+		cashText.Text = cashStr;
 		monthText.Text = TimeManager.Instance().gameMonth.ToString();
 		dayText.Text = TimeManager.Instance().gameDay.ToString();
 		
@@ -762,7 +759,7 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 		booknumText.Text = PublisherManager.Instance().myPub.bookNum.ToString();
 		fameText.Text = PublisherManager.Instance().myPub.Fame.ToString();
 		maniaText.Text = PublisherManager.Instance().myPub.mania.ToString();
-		monthcostText.Text = tStr2;
+		monthcostText.Text = monthlyCostStr;
 	}
 	
 	public void SaveLoad(){
@@ -1219,16 +1216,16 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 	/// </summary>
 	public void ShowMoneyAnim(){
 		moneyIcon.texture = moneyTex;
-		moneySize = new Rect(-61f, -29f + y, 110f, 110f);
-		y += Time.deltaTime*mIconSpeed;
+		moneySize = new Rect(-61f, -29f + mIconRise, 110f, 110f);
+		mIconRise += Time.deltaTime*mIconSpeed;
 		moneyIcon.pixelInset = moneySize;
 
-		moneyC = new Color (0.5f, 0.5f, 0.5f, b);
-		b -= Time.deltaTime*mIconBlurSpeed;
+		moneyC = new Color (0.5f, 0.5f, 0.5f, mIconAlpha);
+		mIconAlpha -= Time.deltaTime*mIconBlurSpeed;
 		moneyIcon.color = moneyC;
 		if(moneySize.y > mIconMaxHeight){
-			y=0;
-			b=0.5f;
+			mIconRise=0;
+			mIconAlpha=0.5f;
 			moneyIcon.color = new Color (0.5f, 0.5f, 0.5f, 0.5f);
 			moneyIcon.texture = null;
 			startMoneyAnimBool = false;
