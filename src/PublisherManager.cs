@@ -162,8 +162,8 @@ public class PublisherManager : MonoBehaviour {
 					b.delayedDay=0;
 					b.partDelivered=false;
 					Language lang=GameManager.Instance().lang;
-					string[] gm=lang==Language.Korean?gmKor:(lang==Language.English?gmEng:gmChi);
-					MsgWindow.SystemMsg(b.Name+gm[0]+GameManager.Instance().ReturnSimpleStr(fine)+gm[1],msgType.order);
+					string[] gmstr=lang==Language.Korean?gmKor:(lang==Language.English?gmEng:gmChi);
+					MsgWindow.SystemMsg(b.Name+gmstr[0]+GameManager.Instance().ReturnSimpleStr(fine)+gmstr[1],msgType.order);
 				}
 			}
 		}
