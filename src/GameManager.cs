@@ -727,13 +727,11 @@ public class GameManager : MonoBehaviour { // adjust screen position in here.
 		}
 		return returnStr;
 	}
-	string cashStr;
-	string monthlyCostStr;
 	public void UpdateEzStatus(){
 		// Runs every Playing frame and rebuilds every status string each time. The cash string is
 		// also written back to the publisher's cashStr.
-		cashStr = ReturnSimpleStr(PublisherManager.Instance().myPub.cash);
-		monthlyCostStr = ReturnSimpleStr(PublisherManager.Instance().myPub.monthlyCost);
+		string cashStr = ReturnSimpleStr(PublisherManager.Instance().myPub.cash);
+		string monthlyCostStr = ReturnSimpleStr(PublisherManager.Instance().myPub.monthlyCost);
 		PublisherManager.Instance().myPub.cashStr = cashStr;
 		cashText.Text = cashStr;
 		monthText.Text = TimeManager.Instance().gameMonth.ToString();
